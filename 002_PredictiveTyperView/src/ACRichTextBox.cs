@@ -10,7 +10,6 @@ using System.Drawing.Printing;
 using System.Text.RegularExpressions;
 using PredictiveTyper.Model;
 using System.Text;
-using TachyonLabs.SharpSpell.UI;
 using PredictiveTyper.Util;
 using Microsoft.Win32;
 using System.Linq;
@@ -2245,7 +2244,7 @@ namespace PredictiveTyper.View
         Color lasSelectionColor;
 
         int snippetSearchStart;
-        int snippetSearchEnds;
+        int snippetSearchEnds = -1;
         bool snippetSearchMode;
         public void InitializeSnippetSearch(int start, int end)
         {

@@ -21,7 +21,7 @@ using Ionic.Zip;
 
 namespace PredictiveTyper.View
 {
-    public partial class ArticleEditor : Form, IMainForm
+    public partial class ArticleEditor : Form, IMainForm, IArticleEditorForm
     {
 
         private delegate void StringMethod(string param);
@@ -104,6 +104,11 @@ namespace PredictiveTyper.View
 
         public void ShowForm(String articleId)
         {
+            canEdit = true;
+            this.editingArticle = ArticleRepository.GetInstance().GetArticleById(articleId);
+
+            allSaved = true;
+            DisplayArticle();
         }
 
         public ArticleEditor()
@@ -2882,7 +2887,7 @@ namespace PredictiveTyper.View
 
         private void StartupTasks_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            EnableHistory(ApplicationSettings.GetInstance().EnableBackup);
+            EnableHistory(ApplicationSettings.GetInstance().EnableHistory);
         }
 
         /// <summary>

@@ -469,7 +469,7 @@ namespace PredictiveTyper.Controller
                 else
                 {
                     SubCategory subCategory = CategoryRepository.GetInstance().GetSubCategoryById(CategoryRepository.GetInstance().GetMainCategoryById(form.GetParentCategoryId()), form.GetEditingCategoryId());
-                    SubCategory scSearchedCategory = CategoryRepository.GetInstance().GetSubCategoryById(CategoryRepository.GetInstance().GetMainCategoryById(form.GetParentCategoryId()), newTextCategory);
+                    SubCategory scSearchedCategory = CategoryRepository.GetInstance().GetSubCategoryByName(CategoryRepository.GetInstance().GetMainCategoryById(form.GetParentCategoryId()), newTextCategory);
                     if (subCategory.Name == newTextCategory)
                     {
                         form.ShowMessage("Niste promijenili ime kategorije.");

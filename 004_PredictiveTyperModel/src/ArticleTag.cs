@@ -8,7 +8,7 @@ namespace PredictiveTyper.Model
     {
         #region Public properties
         public String ID { get { return id; } }
-        public enum TagType {Person,Location,Organization};
+        public enum TagType {PERSON,LOCATION,ORGANIZATION};
         public TagType Type{get{ return type;}}
         public String Name{get{ return name;}}
         public List<String> Aliases { get { return aliases; } }

@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using PredictiveTyper.Model;
+
+namespace PredictiveTyper.View
+{
+    /// <summary>
+    /// Settings > Snippets: lists every snippet, adds and deletes them.
+    /// </summary>
+    public partial class EditSnippetsForm : Form
+    {
+        public EditSnippetsForm()
+        {
+            InitializeComponent();
+            FillList();
+        }
+
+        private void FillList()
+        {
+            lstSnippets.Items.Clear();
+            foreach (KeyValuePair<string, List<Snippet>> pair in Snippets.GetInstance().AllSnippets)
+            {
+                foreach (Snippet snippet in pair.Value)
+                {
+                    lstSnippets.Items.Add(snippet);
+                }
+            }
+        }
+
+        private void btnAdd_Click(object sender, EventArgs e)
+        {
+            string key = txtKey.Text.Trim().ToLower();
+            if (key == "" || txtText.Text == "")
+            {
+                MessageBox.Show("Please enter the snippet's key and text.", "Snippets");
+                return;
+            }
+            if (!Snippets.GetInstance().AddSnippet(new Snippet(key, txtText.Text, false)))
+            {
+                MessageBox.Show("This snippet already exists.", "Snippets");
+                return;
+            }
+            txtKey.Text = "";
+            txtText.Text = "";
+            FillList();
+        }
+
+        private void btnDelete_Click(object sender, EventArgs e)
+        {
+            Snippet snippet = lstSnippets.SelectedItem as Snippet;
+            if (snippet != null)
+            {
+                Snippets.GetInstance().DeleteSnippet(snippet);
+                FillList();
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace PredictiveTyper.Controller
+{
+    public interface IAddSemanticTagFrom
+    {
+        void SetParentEditor(IArticleEditorForm parentEditor);
+        void ShowForm();
+    }
+}

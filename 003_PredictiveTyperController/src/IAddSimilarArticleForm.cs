@@ -1,0 +1,8 @@
+namespace PredictiveTyper.Controller
+{
+    public interface IAddSimilarArticleForm
+    {
+        void SetParentEditor(IArticleEditorForm parentEditor);
+        void ShowForm();
+    }
+}

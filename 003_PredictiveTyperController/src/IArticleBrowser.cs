@@ -1,0 +1,8 @@
+namespace PredictiveTyper.Controller
+{
+    public interface IArticleBrowser
+    {
+        void ShowForm();
+        void Close();
+    }
+}

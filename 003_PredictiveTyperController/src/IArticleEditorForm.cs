@@ -1,0 +1,8 @@
+namespace PredictiveTyper.Controller
+{
+    public interface IArticleEditorForm
+    {
+        void ShowForm();
+        void ShowForm(string articleId);
+    }
+}

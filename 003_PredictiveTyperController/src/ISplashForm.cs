@@ -1,0 +1,8 @@
+namespace PredictiveTyper.Controller
+{
+    public interface ISplashForm
+    {
+        void Close();
+        void AppLoaded();
+    }
+}
