@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using PredictiveTyper.Model;
+using Xunit;
+
+namespace PredictiveTyper.Tests
+{
+    public class ModelTests
+    {
+        public static string TempFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "pt-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        /// <summary>
+        /// A folder with one .txt corpus (and a file of another type, which is skipped).
+        /// </summary>
+        public static string Corpus()
+        {
+            string folder = TempFolder();
+            string text = "";
+            for (int i = 0; i < 4; i++)
+            {
+                text += "The cat sat on the mat. The cat likes milk. The dog likes the cat. A dog sat on the mat.\n";
+            }
+            File.WriteAllText(Path.Combine(folder, "corpus.txt"), text);
+            File.WriteAllText(Path.Combine(folder, "notes.md"), "zebra zebra zebra zebra");
+            return folder;
+        }
+
+        public static LangModelCombinator Combinator(out LangModel main)
+        {
+            string file = Path.Combine(TempFolder(), "test.lm");
+            new LangModelGenerator().GenerateFromFile(Corpus(), "Test", 2).Serialize(file);
+            main = new LangModel(file);
+            ForbiddenWords.GetInstance(Path.Combine(TempFolder(), "none.wd"));
+            return new LangModelCombinator(main, new LangModel(new BigramRoot(), 2, 0, "usr"), 2);
+        }
+
+        [Fact]
+        public void SavedModelPredictsNextWordAndCompletesPrefix()
+        {
+            LangModel main;
+            LangModelCombinator lm = Combinator(out main);
+            int offset;
+
+            Assert.True(main.HasWord("cat"));
+            Assert.False(main.HasWord("zebra"));
+            Assert.Equal(new List<string> { "mat", "cat" }, lm.GetMostProbbableOptions("I saw the ", 2, out offset));
+            Assert.Equal(0, offset);
+            List<string> completions = lm.GetMostProbbableOptions("A mi", 3, out offset);
+            Assert.Equal(new List<string> { "milk" }, completions);
+            Assert.Equal(2, offset);
+            Assert.Empty(lm.GetMostProbbableOptions("   ", 3, out offset));
+            Assert.Empty(lm.GetMostProbbableOptions("12 ", 3, out offset));
+
+            ForbiddenWords.GetInstance().ForbiddWord("cat");
+            Assert.DoesNotContain("cat", lm.GetMostProbbableOptions("I saw the ", 2, out offset));
+            ForbiddenWords.GetInstance().AllowWord("cat");
+        }
+
+        [Fact]
+        public void MissingModelFileLeavesBigramsNull()
+        {
+            Assert.Null(new LangModel(Path.Combine(TempFolder(), "missing.lm")).Bigrams);
+        }
+
+        [Fact]
+        public void ForbiddenWordsAreSavedAndLoadedPerFile()
+        {
+            string file = Path.Combine(TempFolder(), "English.wd");
+            ForbiddenWords.GetInstance(file).ForbiddWord("cat");
+            ForbiddenWords.GetInstance().Save(file);
+            Assert.True(ForbiddenWords.GetInstance(file).IsForbidden("cat"));
+            Assert.False(ForbiddenWords.GetInstance(file + ".other").IsForbidden("cat"));
+        }
+
+        [Fact]
+        public void LearningAddsOnlySentencesMostlyKnownToTheMainModel()
+        {
+            LangModel main;
+            LangModelCombinator lm = Combinator(out main);
+            LangModelGenerator generator = new LangModelGenerator();
+            int offset;
+
+            generator.FillFromText(lm.UserModel, main, "The cat likes zebras", false);
+            Assert.Equal("zebras", lm.GetMostProbbableOptions("my likes z", 1, out offset)[0]);
+
+            generator.FillFromText(lm.UserModel, main, "Quick brown foxes jump", false);
+            Assert.False(lm.UserModel.HasWord("foxes"));
+        }
+
+        [Fact]
+        public void NGramListAndEvaluation()
+        {
+            string corpus = Corpus();
+            string list = Path.Combine(TempFolder(), "ngrams.txt");
+            new LangModelGenerator().GenerateNGramList(corpus, list, 2);
+            string[] lines = File.ReadAllLines(list);
+            Assert.StartsWith("The|cat| ", lines[0]);
+            Assert.Equal(8, Convert.ToInt32(lines[0].Split(' ')[1]));
+
+            LangModel main;
+            double ratio = Combinator(out main).Evaluate(Path.Combine(corpus, "corpus.txt"));
+            Assert.InRange(ratio, 0.01, 1.0);
+        }
+
+        [Fact]
+        public void SnippetsAreStoredAndReadBack()
+        {
+            string file = Path.Combine(TempFolder(), "snippets.snippet");
+            Snippets snippets = Snippets.GetInstance(file);
+            Assert.Empty(snippets.AllSnippets);
+            Assert.True(snippets.AddSnippet(new Snippet("br", "Best regards", false)));
+            Assert.True(snippets.AddSnippet(new Snippet("br", "Brown", false)));
+            Assert.False(snippets.AddSnippet(new Snippet("br", "Brown", false)));
+            snippets.Serialize(file);
+
+            snippets = Snippets.GetInstance(file);
+            Assert.Equal(2, snippets.GetSnippet("BR").Count);
+            Assert.True(snippets.DeleteSnippet(new Snippet("br", "Brown", false)));
+            Assert.Equal("Best regards", snippets.GetSnippet("br")[0].Text);
+            Assert.True(snippets.DeleteSnippet(new Snippet("br", "Best regards", false)));
+            Assert.False(snippets.AllSnippets.ContainsKey("br"));
+            Assert.False(snippets.DeleteSnippet(new Snippet("br", "Best regards", false)));
+        }
+
+        [Fact]
+        public void SpellCheckerFindsCorrectionsByEditDistance()
+        {
+            SpellChecker checker = new SpellChecker();
+            foreach (string word in new string[] { "house", "horse", "mouse", "table", "chair", "hose" })
+            {
+                checker.AddWord(word);
+            }
+            checker.GenerateRoot();
+
+            Dictionary<int, List<string>> candidates = checker.GenerateCands("hause", 1);
+            Assert.Empty(candidates[0]);
+            Assert.Contains("house", candidates[1]);
+            Assert.DoesNotContain("table", candidates[1]);
+        }
+
+        [Fact]
+        public void TokenizerKeepsEveryCharacter()
+        {
+            Tokenizer tokenizer = new Tokenizer();
+            string text = "Don't stop (now), 42 times!  Well-known.";
+            List<Token> tokens = tokenizer.TokenizeText(text);
+            Assert.Equal(text, string.Concat(tokens.ConvertAll(t => t.Value)));
+            bool hasWords;
+            Assert.Equal(new List<string> { "Don't", "stop", "now", "times", "Well-known" },
+                tokenizer.FilterWords(tokens, out hasWords).ConvertAll(t => t.Value));
+            Assert.True(hasWords);
+            Assert.Equal(new List<string> { "One", "Two", "Three" }, tokenizer.SplitIntoSentences("One. Two!\nThree?"));
+        }
+    }
+}
