@@ -1,0 +1,207 @@
+using System;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using PredictiveTyper.Controller;
+using PredictiveTyper.Model;
+using PredictiveTyper.Util;
+using PredictiveTyper.View;
+using Xunit;
+
+namespace PredictiveTyper.Tests
+{
+    class SettingsAnswers : ISettingsForm
+    {
+        public bool ShowForm() { return true; }
+        public bool GetAutoUpdate() { return false; }
+        public int GetSuggestionsCount() { return 3; }
+        public bool GetBackupEnabled() { return false; }
+        public bool GetLearningEnabled() { return true; }
+        public bool GetHistoryEnabled() { return true; }
+        public bool GetTipsEnabled() { return false; }
+        public bool GetACSpace() { return true; }
+        public bool GetACPeriod() { return false; }
+        public bool GetACComma() { return false; }
+        public bool GetACEnter() { return true; }
+        public bool GetACNum() { return true; }
+    }
+
+    public class EditorTests
+    {
+        public static object Get(object target, string field)
+        {
+            return target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        public static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(target, args);
+        }
+
+        /// <summary>
+        /// The editor control on a shown form, with the test model and default settings.
+        /// </summary>
+        static ACRichTextBox Box()
+        {
+            ApplicationSettings.GetInstance(Path.Combine(ModelTests.TempFolder(), "none.settings"));
+            Form form = new Form();
+            Panel page = new Panel();
+            page.Parent = form;
+            page.Size = new System.Drawing.Size(600, 400);
+            ACRichTextBox box = new ACRichTextBox(page, null);
+            box.Size = new System.Drawing.Size(500, 300);
+            form.Show();
+            LangModel main;
+            box.SetModel(ModelTests.Combinator(out main));
+            box.UpdateSettings(5, true);
+            return box;
+        }
+
+        static void Type(ACRichTextBox box, string text)
+        {
+            box.Text = text;
+            box.Select(text.Length, 0);
+        }
+
+        static void Key(ACRichTextBox box, Keys key)
+        {
+            Call(box, "OnKeyDown", new KeyEventArgs(key));
+        }
+
+        static ListBox Suggestions(ACRichTextBox box)
+        {
+            return (ListBox)Get(box, "acBox");
+        }
+
+        [Fact]
+        public void SuggestionsOpenAndDigitOrEnterInsertsTheChosenWord()
+        {
+            ACRichTextBox box = Box();
+            Type(box, "I saw the ");
+            Assert.True(Suggestions(box).Visible);
+            Assert.Equal("mat", Suggestions(box).Items[0]);
+            Key(box, Keys.D2);
+            Assert.Equal("I saw the cat", box.Text);
+
+            Type(box, "A dog li");
+            Assert.Equal("likes", Suggestions(box).Items[0]);
+            Key(box, Keys.Enter);
+            Assert.Equal("A dog likes", box.Text);
+
+            box.UpdateSettings(0, true);
+            Type(box, "I saw the ");
+            Assert.False(Suggestions(box).Visible);
+        }
+
+        [Fact]
+        public void FinishedSentenceIsLearnedOnSpace()
+        {
+            ACRichTextBox box = Box();
+            Type(box, "The cat likes zebras.");
+            Key(box, Keys.Space);
+            Type(box, "The cat likes z");
+            Assert.Equal("zebras", Suggestions(box).Items[0]);
+
+            Type(box, "Purple foxes jump quickly.");
+            Key(box, Keys.Space);
+            Type(box, "Purple f");
+            Assert.False(Suggestions(box).Visible);
+        }
+
+        [Fact]
+        public void TabReplacesASnippetKeyWithItsText()
+        {
+            string file = Path.Combine(ModelTests.TempFolder(), "snippets.snippet");
+            Snippets.GetInstance(file).AddSnippet(new Snippet("br", "Best regards", false));
+            ACRichTextBox box = Box();
+            Type(box, "Thanks, br");
+            box.InsertSnippet();
+            Assert.Equal("Thanks, Best regards", box.Text);
+        }
+
+        [Fact]
+        public void FindReplaceAndCount()
+        {
+            ACRichTextBox box = Box();
+            Type(box, "one Two one two");
+            box.Select(0, 0);
+            box.FindNext("two", true, false);
+            Assert.Equal(4, box.SelectionStart);
+            box.FindNext("two", true, true);
+            Assert.Equal(12, box.SelectionStart);
+            box.FindNext("one", false, false);
+            Assert.Equal(8, box.SelectionStart);
+            box.ReplaceNext("one", "1", true, false);
+            Assert.Equal("one Two 1 two", box.Text);
+            Assert.Equal(2, box.CountText("two", false));
+            Assert.Equal(1, box.ReplaceAll("two", "2", true, true));
+            Assert.Equal("one Two 1 2", box.Text);
+        }
+
+        [Fact]
+        public void PrintReachesTheLastPage()
+        {
+            ACRichTextBox box = Box();
+            Type(box, "A short document to print.");
+            PrintDocument document = new PrintDocument();
+            document.PrintController = new PreviewPrintController();
+            int next = 0;
+            int pages = 0;
+            document.PrintPage += delegate (object sender, PrintPageEventArgs e)
+            {
+                next = box.Print(next, box.TextLength, e);
+                pages++;
+                e.HasMorePages = next < box.TextLength && pages < 10;
+            };
+            document.Print();
+            Assert.Equal(1, pages);
+        }
+
+        [Fact]
+        public void WebSearchesHandTheEscapedWordToTheBrowser()
+        {
+            Process("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../bin/stubs/browser.exe") + "\" --register");
+            string log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "predictivetyper-browser", "browser.log");
+            File.Delete(log);
+            ACRichTextBox box = Box();
+            string[] handlers = { "SearchWeb", "SearchWikipedia", "GoogleTranslate" };
+            for (int h = 0; h < handlers.Length; h++)
+            {
+                ToolStripMenuItem item = new ToolStripMenuItem();
+                item.Tag = "big cat";
+                Call(box, handlers[h], item, EventArgs.Empty);
+                for (int i = 0; i < 100 && (!File.Exists(log) || File.ReadAllLines(log).Length <= h); i++)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+            string[] urls = File.ReadAllLines(log);
+            Array.Sort(urls);
+            Assert.Equal(new string[] {
+                "http://en.wikipedia.org/w/index.php?&search=big%20cat&fulltext=Search",
+                "http://translate.google.com/?text=big%20cat",
+                "http://www.google.com/search?q=big%20cat" }, urls);
+
+            Type(box, "This selection is much longer than forty characters.");
+            box.SelectAll();
+            Call(box, "MouseDownHandler", box, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+            box.ContextMenuStrip.Close();
+            Assert.Contains(box.ContextMenuStrip.Items.Cast<ToolStripItem>(), i => i.Text.StartsWith("Translate with Google"));
+            Assert.DoesNotContain(box.ContextMenuStrip.Items.Cast<ToolStripItem>(), i => i.Text.StartsWith("Search"));
+        }
+
+        public static void Process(string file, string arguments)
+        {
+            System.Diagnostics.Process process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(file, arguments) { UseShellExecute = false });
+            process.WaitForExit();
+        }
+    }
+}

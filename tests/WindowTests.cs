@@ -1,0 +1,118 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using PredictiveTyper.Controller;
+using PredictiveTyper.Model;
+using PredictiveTyper.Util;
+using PredictiveTyper.View;
+using Xunit;
+
+namespace PredictiveTyper.Tests
+{
+    public class WindowTests
+    {
+        /// <summary>
+        /// The main window as Program makes it, with the settings of a fresh machine.
+        /// </summary>
+        static ArticleEditor Editor()
+        {
+            MainController.GetInstance();
+            ApplicationSettings.GetInstance(Path.Combine(ModelTests.TempFolder(), "none.settings"));
+            ArticleEditor editor = new ArticleEditor();
+            MainController.GetInstance().SetMainForm(editor);
+            return editor;
+        }
+
+        static ACRichTextBox Body(ArticleEditor editor)
+        {
+            return (ACRichTextBox)EditorTests.Get(editor, "bodyEditor");
+        }
+
+        [Fact]
+        public void RichTextIsSavedAndPlainTextIsOpened()
+        {
+            ArticleEditor editor = Editor();
+            string folder = ModelTests.TempFolder();
+            Body(editor).Text = "Bold words";
+            Body(editor).Select(0, 4);
+            Body(editor).BoldSelection();
+            EditorTests.Set(editor, "editingFile", new FileInfo(Path.Combine(folder, "doc.rtf")));
+            Assert.True((bool)EditorTests.Call(editor, "SaveFile"));
+            string rtf = File.ReadAllText(Path.Combine(folder, "doc.rtf"));
+            Assert.Contains(@"\b", rtf);
+            Assert.True((bool)EditorTests.Get(editor, "allSaved"));
+
+            File.WriteAllText(Path.Combine(folder, "plain.txt"), "Plain text");
+            Assert.True((bool)EditorTests.Call(editor, "LoadFileInEditor", Path.Combine(folder, "plain.txt")));
+            Assert.Equal("Plain text", Body(editor).Text);
+            Assert.Equal(Path.Combine(folder, "plain.txt"), ApplicationSettings.GetInstance().RecentDocuments[0]);
+        }
+
+        [Fact]
+        public void UnsavedTextIsBackedUpAndRecovered()
+        {
+            ArticleEditor editor = Editor();
+            Body(editor).Text = "Unsaved work";
+            EditorTests.Call(editor, "timBackup_Tick", null, EventArgs.Empty);
+            string backup = (string)EditorTests.Get(editor, "lastBackupName");
+            Assert.StartsWith(MainController.userDataFolder + "backup_copy_" + MainController.processId + "_", backup);
+            Assert.True(File.Exists(backup));
+
+            string orphan = MainController.userDataFolder + "backup_copy_999999_1.backup";
+            File.Copy(backup, orphan, true);
+            File.Delete(backup);
+            FileRecoveryForm recovery = new FileRecoveryForm(editor);
+            ListBox list = (ListBox)EditorTests.Get(recovery, "lstBackups");
+            int index = list.FindString("backup_copy_999999_1.backup");
+            Assert.True(index > -1);
+            Assert.DoesNotContain(list.Items.Cast<string>(), i => i.Contains("_" + MainController.processId + "_"));
+
+            Body(editor).Text = "";
+            EditorTests.Set(editor, "allSaved", true);
+            list.SelectedIndex = index;
+            EditorTests.Call(recovery, "btnOpen_Click", null, EventArgs.Empty);
+            Assert.Equal("Unsaved work", Body(editor).Text);
+            Assert.False(File.Exists(orphan));
+        }
+
+        [Fact]
+        public void SettingsTakeEffectAtOnce()
+        {
+            ArticleEditor editor = Editor();
+            MainController.GetInstance().ShowSettingsForm(new SettingsAnswers());
+            Assert.Equal(3, ApplicationSettings.GetInstance().SuggestionsCount);
+            Assert.Equal(3, (int)EditorTests.Get(Body(editor), "suggestionsCount"));
+            Assert.False(((Timer)EditorTests.Get(editor, "timBackup")).Enabled);
+        }
+
+        [Fact]
+        public void ZoomStatisticsAndLanguagesFromTheBottomPanel()
+        {
+            ArticleEditor editor = Editor();
+            BottomPanel panel = (BottomPanel)EditorTests.Get(editor, "pnlBottom");
+            panel.Zoom(1);
+            Assert.Equal(1.25f, Body(editor).ZoomFactor);
+
+            TextStatsForm stats = new TextStatsForm();
+            stats.SetData("Two words\r\n", 1, false);
+            Assert.Equal("Words: 2", ((Label)EditorTests.Get(stats, "lblWords")).Text);
+            Assert.Equal("Characters: 9", ((Label)EditorTests.Get(stats, "lblCharacters")).Text);
+
+            editor.ShowLanguageSelector(0);
+            ListBox languages = (ListBox)EditorTests.Get(editor, "languageList");
+            Assert.Contains("English", languages.Items.Cast<string>());
+        }
+
+        [Fact]
+        public void AnArticleIsShownById()
+        {
+            ArticleEditor editor = Editor();
+            Article article = new Article(null, Guid.NewGuid().ToString());
+            article.Text = "Article body";
+            ArticleRepository.GetInstance().AddArticle(article);
+            MainController.GetInstance().ShowEditArticleFrom(editor, article);
+            Assert.Equal("Article body", Body(editor).Text);
+        }
+    }
+}
