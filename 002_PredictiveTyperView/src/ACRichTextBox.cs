@@ -222,6 +222,26 @@ namespace PredictiveTyper.View
 
         public SpellChecker checker;
 
+        /// <summary>
+        /// Null when the selection has no single font. Mono's RichTextBox throws instead while a
+        /// text change is under way, so that case also gives null.
+        /// </summary>
+        public new Font SelectionFont
+        {
+            get
+            {
+                try
+                {
+                    return base.SelectionFont;
+                }
+                catch (NullReferenceException)
+                {
+                    return null;
+                }
+            }
+            set { base.SelectionFont = value; }
+        }
+
         int lastCompletionStart = -1;
 
         public ACRichTextBox(Control parent, ArticleEditor parentEditor)

@@ -28,12 +28,12 @@ namespace PredictiveTyper.View
 
             SplashForm splash = new SplashForm();
             controller.SeSplashForm(splash);
-            splash.Show();
-            Application.DoEvents();
 
             ArticleEditor editor = new ArticleEditor();
             editor.LoadResources();
-            editor.Show();
+            // Shown from the message loop, so that hiding the splash when the model is loaded
+            // is not undone by Application.Run showing it.
+            splash.Shown += delegate { editor.Show(); };
 
             Application.Run(splash);
         }
