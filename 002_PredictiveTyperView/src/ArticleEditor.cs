@@ -1845,7 +1845,7 @@ namespace PredictiveTyper.View
                 return printDialog1.ShowDialog();
             };
 
-            if ((DialogResult)this.EndInvoke(this.BeginInvoke(dp)) == System.Windows.Forms.DialogResult.OK)
+            if ((DialogResult)this.Invoke(dp) == System.Windows.Forms.DialogResult.OK)
             {
                 printDocument1.Print();
             }
