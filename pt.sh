@@ -35,7 +35,10 @@ case "$1" in
     start)
         printer
         mono bin/stubs/browser.exe --register
-        exec mono bin/PredictiveTyper.exe "${@:2}"
+        # As on Windows, other programs (update.exe) must see a process named PredictiveTyper:
+        # mono names a process after its runtime's file, so a copy of it runs the program.
+        [ -x bin/PredictiveTyper ] || cp "$(readlink -f "$(command -v mono)")" bin/PredictiveTyper
+        exec bin/PredictiveTyper bin/PredictiveTyper.exe "${@:2}"
         ;;
     updater)
         exec mono bin/update.exe
