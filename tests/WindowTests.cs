@@ -50,6 +50,24 @@ namespace PredictiveTyper.Tests
         }
 
         [Fact]
+        public void RecentDocumentsFollowTheHistorySetting()
+        {
+            ArticleEditor editor = Editor();
+            string file = Path.Combine(ModelTests.TempFolder(), "recent.txt");
+            File.WriteAllText(file, "text");
+            ApplicationSettings.GetInstance().AddRecent(file);
+            ApplicationSettings.GetInstance().EnableBackup = false;
+            EditorTests.Call(editor, "StartupTasks_RunWorkerCompleted", null, null);
+            ToolStripMenuItem recent = (ToolStripMenuItem)EditorTests.Get(editor, "openRecentToolStripMenuItem");
+            Assert.True(recent.Available);
+            Assert.Equal("recent.txt", recent.DropDownItems[0].Text);
+
+            ApplicationSettings.GetInstance().EnableHistory = false;
+            EditorTests.Call(editor, "StartupTasks_RunWorkerCompleted", null, null);
+            Assert.False(recent.Available);
+        }
+
+        [Fact]
         public void UnsavedTextIsBackedUpAndRecovered()
         {
             ArticleEditor editor = Editor();

@@ -28,10 +28,5 @@ namespace PredictiveTyper.Model
         {
             this.name = name;
         }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 }
