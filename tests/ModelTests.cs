@@ -102,10 +102,27 @@ namespace PredictiveTyper.Tests
             string[] lines = File.ReadAllLines(list);
             Assert.StartsWith("The|cat| ", lines[0]);
             Assert.Equal(8, Convert.ToInt32(lines[0].Split(' ')[1]));
+            Assert.Contains("likes|milk| 4", lines);
+
+            // 1100 different sentences of exactly two words: the list is cut at 1000 lines.
+            string pairs = TempFolder();
+            string text = "";
+            for (int i = 0; i < 1100; i++)
+            {
+                text += "" + (char)('a' + i % 26) + (char)('a' + i / 26 % 26) + (char)('a' + i / 676) + " end. ";
+            }
+            File.WriteAllText(Path.Combine(pairs, "pairs.txt"), text);
+            new LangModelGenerator().GenerateNGramList(pairs, list, 2);
+            Assert.Equal(1000, File.ReadAllLines(list).Length);
 
             LangModel main;
-            double ratio = Combinator(out main).Evaluate(Path.Combine(corpus, "corpus.txt"));
+            LangModelCombinator lm = Combinator(out main);
+            double ratio = lm.Evaluate(Path.Combine(corpus, "corpus.txt"));
             Assert.InRange(ratio, 0.01, 1.0);
+            // The suggestions save 7 of the 9 letters, the last word's too.
+            string file = Path.Combine(TempFolder(), "text.txt");
+            File.WriteAllText(file, "A dog likes.");
+            Assert.Equal(7 / 9.0, lm.Evaluate(file), 6);
         }
 
         [Fact]

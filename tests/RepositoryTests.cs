@@ -30,6 +30,10 @@ namespace PredictiveTyper.Tests
             Assert.DoesNotContain(city, article.Tags);
             Assert.True(ArticleTagger.GetInstance().TagArticle(article, city));
             Assert.Contains(city, article.Tags);
+
+            ArticleTag split = ArticleTagFactory.CreateArticleTag("Split", ArticleTag.TagType.LOCATION, "");
+            ArticleTagRepository.GetInstance().AddTag(split);
+            Assert.Equal(new List<ArticleTag> { split, city }, ArticleTagger.GetInstance().TagText("Split Zagreb"));
         }
 
         [Fact]
@@ -53,7 +57,9 @@ namespace PredictiveTyper.Tests
             string file = Path.Combine(ModelTests.TempFolder(), "users.xml");
             string oib = Guid.NewGuid().ToString("N");
             Journalist journalist = new Journalist(DateTime.Now);
-            journalist.AddCategory(CategoryFactory.CreateMainCategory("Sport", "English"));
+            MainCategory sport = CategoryFactory.CreateMainCategory("Sport", "English");
+            CategoryFactory.CreateSubCategory(sport, "Football");
+            journalist.AddCategory(sport);
             UserRepository.GetInstance().AddUser(UserFactory.CreateUser("Ana", "Kovač", oib, "ana" + oib, "secret", journalist));
 
             Assert.Throws<Exception>(() => UserFactory.CreateUser("Ana", "K", oib, "other" + oib, "x", journalist));
@@ -65,6 +71,7 @@ namespace PredictiveTyper.Tests
             User user = UserRepository.GetInstance().GetUserByOIB(oib);
             Assert.Equal(CryptoMethods.GetSHAHash("secret"), user.PasswordHash);
             Assert.Equal("Sport", ((Journalist)user.Role).Responsibility[0].Name);
+            Assert.Equal("Football", ((Journalist)user.Role).Responsibility[0].Childs[0].Name);
         }
 
         [Fact]

@@ -106,7 +106,7 @@ namespace PredictiveTyper.Model
                     if (realArticleTag != null)
                     {
                         returnList.Add(realArticleTag);
-                        i += forward;
+                        i += forward - 1;
                         break;
                     }
                 }

@@ -91,7 +91,7 @@ namespace PredictiveTyper.Model
                 // The suggestion counts only if the text really continues with that whole word and
                 // the next character is not a letter, so a prefix of a longer word is not counted.
                 if (listSugestions.Count != 0 && 
-                   wordStartIndex + listSugestions[0].Length + 1 < fullText.Length &&
+                   wordStartIndex + listSugestions[0].Length + 1 <= fullText.Length &&
                    fullText.Substring(wordStartIndex, listSugestions[0].Length + 1).StartsWith(listSugestions[0], StringComparison.InvariantCulture)
                    && !Char.IsLetter(fullText[wordStartIndex + listSugestions[0].Length]))
                 {

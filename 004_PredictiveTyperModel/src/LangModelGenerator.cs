@@ -258,9 +258,7 @@ namespace PredictiveTyper.Model
                     bool isEmpty;
                     words = tokenizer.FilterWords(words, out isEmpty);
 
-                    // The bound is Count - n, so the last possible window is not counted; a
-                    // sentence of exactly n words yields nothing.
-                    for (int i = 0; i < words.Count - n; i++)
+                    for (int i = 0; i <= words.Count - n; i++)
                     {
                         key = "";
                         for (int j = 0; j < n; j++)
@@ -285,8 +283,7 @@ namespace PredictiveTyper.Model
             {
                 sw.WriteLine(nGram.Key + " " + nGram.Value);
                 count++;
-                // Breaks only after count exceeds 1000, so up to 1001 lines are written.
-                if (count > 1000)
+                if (count >= 1000)
                     break;
             }
             sw.Close();

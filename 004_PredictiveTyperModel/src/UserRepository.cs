@@ -53,14 +53,14 @@ namespace PredictiveTyper.Model{
         public static void Serialize(string fileName){
 
             FileStream fileStream = new FileStream(fileName, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
-            DataContractSerializer serializer = new DataContractSerializer(typeof(UserRepository));
+            DataContractSerializer serializer = new DataContractSerializer(typeof(UserRepository), null, int.MaxValue, false, true, null);
             serializer.WriteObject(fileStream, GetInstance());
             fileStream.Close();
         }
         public static void Unserialize(string fileName){
 
             FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
-            DataContractSerializer serializer = new DataContractSerializer(typeof(UserRepository));
+            DataContractSerializer serializer = new DataContractSerializer(typeof(UserRepository), null, int.MaxValue, false, true, null);
             instance = (UserRepository)serializer.ReadObject(fileStream);
             fileStream.Close();
         }
