@@ -15,7 +15,7 @@ namespace PredictiveTyper.Tests
 {
     /// <summary>
     /// The update server stand-in on a free loopback port, serving a release folder: program
-    /// version 2, updater version 1.5, one file for each type and one model.
+    /// version 2 with one file, updater version 1.5 (update.exe and one file) and one model.
     /// </summary>
     class Server : IDisposable
     {
@@ -33,7 +33,8 @@ namespace PredictiveTyper.Tests
             Directory.CreateDirectory(Path.Combine(release, "application"));
             File.WriteAllText(Path.Combine(release, "application", "news.txt"), "Version 2");
             Directory.CreateDirectory(Path.Combine(release, "updater"));
-            File.Copy(Path.Combine(Bin, "stubs/browser.exe"), Path.Combine(release, "updater", "update.exe"));
+            File.Copy(Path.Combine(Bin, "update.exe"), Path.Combine(release, "updater", "update.exe"));
+            File.WriteAllText(Path.Combine(release, "updater", "notes.txt"), "Updater 1.5");
             Directory.CreateDirectory(Path.Combine(release, "models"));
             File.WriteAllText(Path.Combine(release, "models", "models.txt"), "Testish#testish#1.5\nGone#gone#1.0\n");
             File.Copy(Path.Combine(Bin, "data/English.lm"), Path.Combine(release, "models", "testish.lm"));
@@ -93,18 +94,34 @@ namespace PredictiveTyper.Tests
             using (Server server = new Server())
             {
                 string folder = server.ProgramFolder();
-                foreach (string file in new string[] { "updateupdate.exe", "DotNetZip.dll", "PredictiveTyperVersioning.dll" })
+                foreach (string file in new string[] { "updateupdate.exe", "update.exe", "DotNetZip.dll", "PredictiveTyperVersioning.dll" })
                 {
                     File.Copy(Server.Bin + file, folder + file);
                 }
                 EditorTests.Process("mono", "\"" + folder + "updateupdate.exe\"");
-                Assert.Equal(1.5, new Versions(folder + "version.settings").UpdaterVersion);
-                Assert.Equal(1, new Versions(folder + "version.settings").ProgramVersion);
-                for (int i = 0; i < 100 && !File.Exists(folder + "browser.log"); i++)
+                Assert.Equal("Updater 1.5", File.ReadAllText(folder + "notes.txt"));
+                Assert.False(Directory.Exists(folder + "tmp"));
+
+                // The update.exe it started installs the program's update, keeping updater 1.5.
+                for (int i = 0; i < 200 && !File.Exists(folder + "news.txt"); i++)
                 {
                     Thread.Sleep(100);
                 }
-                Assert.True(File.Exists(folder + "browser.log"));
+                foreach (Process process in Process.GetProcesses())
+                {
+                    try
+                    {
+                        if (File.ReadAllText("/proc/" + process.Id + "/cmdline").Contains(folder + "update.exe"))
+                        {
+                            process.Kill();
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+                Assert.True(File.Exists(folder + "news.txt"));
+                Assert.Equal(1.5, new Versions(folder + "version.settings").UpdaterVersion);
             }
         }
 

@@ -157,7 +157,7 @@ namespace PredictiveTyper.Updater {
             canClose = true;
         }
 
-        private static void ExtractWithinFolder(ZipFile zip, string folder) {
+        public static void ExtractWithinFolder(ZipFile zip, string folder) {
             string baseFolder = Path.GetFullPath(folder);
             foreach (ZipEntry entry in zip) {
                 string destination = Path.GetFullPath(Path.Combine(baseFolder, entry.FileName));

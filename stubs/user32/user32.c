@@ -32,10 +32,3 @@ intptr_t SendMessage(void *hWnd, int32_t msg, intptr_t wParam, intptr_t lParam)
     }
     return 0;
 }
-
-int32_t GetScrollRange(void *hWnd, int32_t bar, int32_t *min, int32_t *max)
-{
-    *min = 0;
-    *max = 0;
-    return 0;
-}
