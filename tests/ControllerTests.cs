@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using PredictiveTyper.Controller;
 using PredictiveTyper.Model;
 using PredictiveTyper.Util;
+using PredictiveTyper.View;
 using Xunit;
 
 namespace PredictiveTyper.Tests
@@ -58,13 +59,12 @@ namespace PredictiveTyper.Tests
         public void ShowMessage(string message) { Message = message; }
     }
 
-    class Window : IArticleEditorForm, IArticleBrowser, IAddSemanticTagFrom, IAddSimilarArticleForm
+    class Window : IArticleBrowser, IAddSemanticTagFrom, IAddSimilarArticleForm
     {
         public List<string> Shown = new List<string>();
         public IArticleEditorForm Parent;
         public bool Closed;
         public void ShowForm() { Shown.Add("new"); }
-        public void ShowForm(string articleId) { Shown.Add(articleId); }
         public void Close() { Closed = true; }
         public void SetParentEditor(IArticleEditorForm parentEditor) { Parent = parentEditor; }
     }
@@ -237,11 +237,10 @@ namespace PredictiveTyper.Tests
         [Fact]
         public void EditorsBrowsersAndDialogsAreShown()
         {
-            Window editor = new Window();
-            Article article = new Article(null, Unique());
-            MainController.GetInstance().ShowEditArticleFrom(editor, article);
+            ArticleEditor editor = WindowTests.Editor();
+            WindowTests.Body(editor).Text = "Old text";
             MainController.GetInstance().ShowAddNewArticleForm(editor);
-            Assert.Equal(new List<string> { article.ID, "new" }, editor.Shown);
+            Assert.Equal("", WindowTests.Body(editor).Text);
 
             Window firstBrowser = new Window();
             Window secondBrowser = new Window();

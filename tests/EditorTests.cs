@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
@@ -29,8 +30,10 @@ namespace PredictiveTyper.Tests
         public bool GetACNum() { return true; }
     }
 
-    public class EditorTests
+    public class EditorTests : IDisposable
     {
+        private static List<Form> shown = new List<Form>();
+
         public static object Get(object target, string field)
         {
             return target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
@@ -47,22 +50,42 @@ namespace PredictiveTyper.Tests
         }
 
         /// <summary>
-        /// The editor control on a shown form, with the test model and default settings.
+        /// The main window shown as the program shows it: its Load joins the test model, which
+        /// stands for the one bwLoadModel loads, and the trial notice is answered with Continue.
         /// </summary>
-        static ACRichTextBox Box()
+        public static ArticleEditor Shown()
         {
-            ApplicationSettings.GetInstance(Path.Combine(ModelTests.TempFolder(), "none.settings"));
-            Form form = new Form();
-            Panel page = new Panel();
-            page.Parent = form;
-            page.Size = new System.Drawing.Size(600, 400);
-            ACRichTextBox box = new ACRichTextBox(page, null);
-            box.Size = new System.Drawing.Size(500, 300);
-            form.Show();
+            ArticleEditor editor = WindowTests.Editor();
+            ApplicationSettings.GetInstance().AutoCheckUpdates = false;
+            ApplicationSettings.GetInstance().ShowTips = false;
             LangModel main;
-            box.SetModel(ModelTests.Combinator(out main));
-            box.UpdateSettings(5, true);
-            return box;
+            Set(editor, "model", ModelTests.Combinator(out main).MainModel);
+            Set(editor, "userModel", new LangModel(new BigramRoot(), 2, 0, "usr"));
+            System.Windows.Forms.Timer trial = new System.Windows.Forms.Timer();
+            trial.Interval = 100;
+            trial.Tick += delegate
+            {
+                Form notice = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is TrialForm);
+                if (notice != null)
+                {
+                    ((Button)Get(notice, "btnContinue")).PerformClick();
+                }
+            };
+            trial.Start();
+            editor.Show();
+            trial.Stop();
+            shown.Add(editor);
+            return editor;
+        }
+
+        /// <summary>
+        /// The shown windows are disposed after each test: left to mono's finalizers at exit, their
+        /// toolbars fail and the runner's exit code with them.
+        /// </summary>
+        public void Dispose()
+        {
+            shown.ForEach(form => form.Dispose());
+            shown.Clear();
         }
 
         static void Type(ACRichTextBox box, string text)
@@ -84,7 +107,8 @@ namespace PredictiveTyper.Tests
         [Fact]
         public void SuggestionsOpenAndDigitOrEnterInsertsTheChosenWord()
         {
-            ACRichTextBox box = Box();
+            ArticleEditor editor = Shown();
+            ACRichTextBox box = WindowTests.Body(editor);
             Type(box, "I saw the ");
             Assert.True(Suggestions(box).Visible);
             Assert.Equal("mat", Suggestions(box).Items[0]);
@@ -96,15 +120,16 @@ namespace PredictiveTyper.Tests
             Key(box, Keys.Enter);
             Assert.Equal("A dog likes", box.Text);
 
-            box.UpdateSettings(0, true);
+            ApplicationSettings.GetInstance().SuggestionsCount = 0;
+            editor.UpdateEditorSettings();
             Type(box, "I saw the ");
             Assert.False(Suggestions(box).Visible);
         }
 
         [Fact]
-        public void FinishedSentenceIsLearnedOnSpace()
+        public void FinishedSentenceIsLearnedOnSpaceUnlessMostlyUnknown()
         {
-            ACRichTextBox box = Box();
+            ACRichTextBox box = WindowTests.Body(Shown());
             Type(box, "The cat likes zebras.");
             Key(box, Keys.Space);
             Type(box, "The cat likes z");
@@ -117,20 +142,35 @@ namespace PredictiveTyper.Tests
         }
 
         [Fact]
-        public void TabReplacesASnippetKeyWithItsText()
+        public void SnippetsAreInsertedByTabEnterOrClick()
         {
             string file = Path.Combine(ModelTests.TempFolder(), "snippets.snippet");
             Snippets.GetInstance(file).AddSnippet(new Snippet("br", "Best regards", false));
-            ACRichTextBox box = Box();
+            Snippets.GetInstance().AddSnippet(new Snippet("bro", "Brother", false));
+            ACRichTextBox box = WindowTests.Body(Shown());
             Type(box, "Thanks, br");
             box.InsertSnippet();
             Assert.Equal("Thanks, Best regards", box.Text);
+
+            // No key is "b": Tab opens the list of both, and Enter inserts the first one alone.
+            Type(box, "Thanks, b");
+            box.InsertSnippet();
+            KeyEventArgs enter = new KeyEventArgs(Keys.Enter);
+            Call(box, "OnKeyDown", enter);
+            Assert.Equal("Thanks, Best regards", box.Text);
+            Assert.True(enter.SuppressKeyPress);
+
+            Type(box, "Thanks, b");
+            box.InsertSnippet();
+            ListBox list = (ListBox)Get(Get(box, "snippetPanel"), "list");
+            Call(list, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, list.GetItemRectangle(1).Top + 2, 0));
+            Assert.Equal("Thanks, Brother", box.Text);
         }
 
         [Fact]
         public void FindReplaceAndCount()
         {
-            ACRichTextBox box = Box();
+            ACRichTextBox box = WindowTests.Body(WindowTests.Editor());
             Type(box, "one Two one two");
             box.Select(0, 0);
             box.FindNext("two", true, false);
@@ -149,20 +189,19 @@ namespace PredictiveTyper.Tests
         [Fact]
         public void PrintReachesTheLastPage()
         {
-            ACRichTextBox box = Box();
-            Type(box, "A short document to print.");
-            PrintDocument document = new PrintDocument();
-            document.PrintController = new PreviewPrintController();
-            int next = 0;
+            ArticleEditor editor = WindowTests.Editor();
+            WindowTests.Body(editor).Text = "A short document to print.";
+            PrintDocument document = (PrintDocument)Get(editor, "printDocument1");
+            PreviewPrintController preview = new PreviewPrintController();
+            document.PrintController = preview;
+            // Stops a print that would never end.
             int pages = 0;
             document.PrintPage += delegate (object sender, PrintPageEventArgs e)
             {
-                next = box.Print(next, box.TextLength, e);
-                pages++;
-                e.HasMorePages = next < box.TextLength && pages < 10;
+                e.HasMorePages = e.HasMorePages && ++pages < 10;
             };
             document.Print();
-            Assert.Equal(1, pages);
+            Assert.Single(preview.GetPreviewPageInfo());
         }
 
         [Fact]
@@ -171,7 +210,7 @@ namespace PredictiveTyper.Tests
             Process("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../bin/stubs/browser.exe") + "\" --register");
             string log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "predictivetyper-browser", "browser.log");
             File.Delete(log);
-            ACRichTextBox box = Box();
+            ACRichTextBox box = WindowTests.Body(Shown());
             string[] handlers = { "SearchWeb", "SearchWikipedia", "GoogleTranslate" };
             for (int h = 0; h < handlers.Length; h++)
             {

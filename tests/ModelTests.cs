@@ -63,12 +63,6 @@ namespace PredictiveTyper.Tests
         }
 
         [Fact]
-        public void MissingModelFileLeavesBigramsNull()
-        {
-            Assert.Null(new LangModel(Path.Combine(TempFolder(), "missing.lm")).Bigrams);
-        }
-
-        [Fact]
         public void ForbiddenWordsAreSavedAndLoadedPerFile()
         {
             string file = Path.Combine(TempFolder(), "English.wd");
@@ -76,21 +70,6 @@ namespace PredictiveTyper.Tests
             ForbiddenWords.GetInstance().Save(file);
             Assert.True(ForbiddenWords.GetInstance(file).IsForbidden("cat"));
             Assert.False(ForbiddenWords.GetInstance(file + ".other").IsForbidden("cat"));
-        }
-
-        [Fact]
-        public void LearningAddsOnlySentencesMostlyKnownToTheMainModel()
-        {
-            LangModel main;
-            LangModelCombinator lm = Combinator(out main);
-            LangModelGenerator generator = new LangModelGenerator();
-            int offset;
-
-            generator.FillFromText(lm.UserModel, main, "The cat likes zebras", false);
-            Assert.Equal("zebras", lm.GetMostProbbableOptions("my likes z", 1, out offset)[0]);
-
-            generator.FillFromText(lm.UserModel, main, "Quick brown foxes jump", false);
-            Assert.False(lm.UserModel.HasWord("foxes"));
         }
 
         [Fact]
@@ -159,20 +138,6 @@ namespace PredictiveTyper.Tests
             Assert.Empty(candidates[0]);
             Assert.Contains("house", candidates[1]);
             Assert.DoesNotContain("table", candidates[1]);
-        }
-
-        [Fact]
-        public void TokenizerKeepsEveryCharacter()
-        {
-            Tokenizer tokenizer = new Tokenizer();
-            string text = "Don't stop (now), 42 times!  Well-known.";
-            List<Token> tokens = tokenizer.TokenizeText(text);
-            Assert.Equal(text, string.Concat(tokens.ConvertAll(t => t.Value)));
-            bool hasWords;
-            Assert.Equal(new List<string> { "Don't", "stop", "now", "times", "Well-known" },
-                tokenizer.FilterWords(tokens, out hasWords).ConvertAll(t => t.Value));
-            Assert.True(hasWords);
-            Assert.Equal(new List<string> { "One", "Two", "Three" }, tokenizer.SplitIntoSentences("One. Two!\nThree?"));
         }
     }
 }

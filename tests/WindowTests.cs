@@ -15,7 +15,7 @@ namespace PredictiveTyper.Tests
         /// <summary>
         /// The main window as Program makes it, with the settings of a fresh machine.
         /// </summary>
-        static ArticleEditor Editor()
+        public static ArticleEditor Editor()
         {
             MainController.GetInstance();
             ApplicationSettings.GetInstance(Path.Combine(ModelTests.TempFolder(), "none.settings"));
@@ -24,7 +24,7 @@ namespace PredictiveTyper.Tests
             return editor;
         }
 
-        static ACRichTextBox Body(ArticleEditor editor)
+        public static ACRichTextBox Body(ArticleEditor editor)
         {
             return (ACRichTextBox)EditorTests.Get(editor, "bodyEditor");
         }
@@ -50,7 +50,7 @@ namespace PredictiveTyper.Tests
         }
 
         [Fact]
-        public void RecentDocumentsFollowTheHistorySetting()
+        public void StartupAppliesTheHistoryAndBackupSettings()
         {
             ArticleEditor editor = Editor();
             string file = Path.Combine(ModelTests.TempFolder(), "recent.txt");
@@ -58,6 +58,7 @@ namespace PredictiveTyper.Tests
             ApplicationSettings.GetInstance().AddRecent(file);
             ApplicationSettings.GetInstance().EnableBackup = false;
             EditorTests.Call(editor, "StartupTasks_RunWorkerCompleted", null, null);
+            Assert.False(((Timer)EditorTests.Get(editor, "timBackup")).Enabled);
             ToolStripMenuItem recent = (ToolStripMenuItem)EditorTests.Get(editor, "openRecentToolStripMenuItem");
             Assert.True(recent.Available);
             Assert.Equal("recent.txt", recent.DropDownItems[0].Text);
@@ -71,7 +72,7 @@ namespace PredictiveTyper.Tests
         public void UnsavedTextIsBackedUpAndRecovered()
         {
             ArticleEditor editor = Editor();
-            Body(editor).Text = "Unsaved work";
+            Body(editor).Text = "Unsaved\nwork";
             EditorTests.Call(editor, "timBackup_Tick", null, EventArgs.Empty);
             string backup = (string)EditorTests.Get(editor, "lastBackupName");
             Assert.StartsWith(MainController.userDataFolder + "backup_copy_" + MainController.processId + "_", backup);
@@ -90,8 +91,9 @@ namespace PredictiveTyper.Tests
             EditorTests.Set(editor, "allSaved", true);
             list.SelectedIndex = index;
             EditorTests.Call(recovery, "btnOpen_Click", null, EventArgs.Empty);
-            Assert.Equal("Unsaved work", Body(editor).Text);
+            Assert.StartsWith("Unsaved\nwork", Body(editor).Text);
             Assert.False(File.Exists(orphan));
+            Assert.False((bool)EditorTests.Get(editor, "allSaved"));
         }
 
         [Fact]
@@ -107,10 +109,13 @@ namespace PredictiveTyper.Tests
         [Fact]
         public void ZoomStatisticsAndLanguagesFromTheBottomPanel()
         {
-            ArticleEditor editor = Editor();
+            ArticleEditor editor = EditorTests.Shown();
             BottomPanel panel = (BottomPanel)EditorTests.Get(editor, "pnlBottom");
             panel.Zoom(1);
             Assert.Equal(1.25f, Body(editor).ZoomFactor);
+            panel.Zoom(-1);
+            Body(editor).Text = string.Join("\n", new string[70]);
+            Assert.Equal(2, (int)EditorTests.Get(editor, "pageCount"));
 
             TextStatsForm stats = new TextStatsForm();
             stats.SetData("Two words\r\n", 1, false);
@@ -120,6 +125,11 @@ namespace PredictiveTyper.Tests
             editor.ShowLanguageSelector(0);
             ListBox languages = (ListBox)EditorTests.Get(editor, "languageList");
             Assert.Contains("English", languages.Items.Cast<string>());
+            // Mono raises the list's Leave after the click that chose a language has closed it.
+            languages.SelectedIndex = -1;
+            EditorTests.Call(editor, "ChangeLanguage", languages, EventArgs.Empty);
+            EditorTests.Call(editor, "LanguageSelectorLostFocus", languages, EventArgs.Empty);
+            editor.Dispose();
         }
 
         [Fact]

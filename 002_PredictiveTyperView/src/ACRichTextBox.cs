@@ -222,26 +222,6 @@ namespace PredictiveTyper.View
 
         public SpellChecker checker;
 
-        /// <summary>
-        /// Null when the selection has no single font. Mono's RichTextBox throws instead while a
-        /// text change is under way, so that case also gives null.
-        /// </summary>
-        public new Font SelectionFont
-        {
-            get
-            {
-                try
-                {
-                    return base.SelectionFont;
-                }
-                catch (NullReferenceException)
-                {
-                    return null;
-                }
-            }
-            set { base.SelectionFont = value; }
-        }
-
         int lastCompletionStart = -1;
 
         public ACRichTextBox(Control parent, ArticleEditor parentEditor)
@@ -374,6 +354,31 @@ namespace PredictiveTyper.View
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);
+            MeasureContent();
+        }
+
+        /// <summary>
+        /// Mono's RichTextBox never raises ContentsResized: there the content's height is measured
+        /// from the position of the end of the text whenever the text or the selection changes
+        /// (mono's LoadFile of rich text changes only the selection).
+        /// </summary>
+        private void MeasureContent()
+        {
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                OnContentsResized(new ContentsResizedEventArgs(new Rectangle(0, 0, Width,
+                    GetPositionFromCharIndex(TextLength).Y - GetPositionFromCharIndex(0).Y + Font.Height)));
+            }
+        }
+
+        /// <summary>
+        /// Mono scrolls the caret into view after SelectionChanged, so the scroll position is read
+        /// again once the content has scrolled.
+        /// </summary>
+        protected override void OnVScroll(EventArgs e)
+        {
+            base.OnVScroll(e);
+            GetScrollPosition();
         }
 
         public void ChangeSuggestionsState(bool enabled)
@@ -395,6 +400,7 @@ namespace PredictiveTyper.View
 
         protected override void OnSelectionChanged(EventArgs e)
         {
+            MeasureContent();
             // During a batched update, selection changes come from the code itself, so suggestion
             // and snippet handling are skipped.
             if (updating > 0)
@@ -713,6 +719,12 @@ namespace PredictiveTyper.View
                     if (!e.Control)
                     {
                         this.InsertSelectedSnippet();
+
+                        // As with a completion, Enter adds no line break of its own.
+                        if (e.KeyCode == Keys.Enter)
+                        {
+                            e.SuppressKeyPress = true;
+                        }
                     }
                 }
                 if (e.Control && e.KeyCode == Keys.Oemcomma)
@@ -2233,9 +2245,13 @@ namespace PredictiveTyper.View
             }
 
             
+            // As in InsertPrediction, suggestions are suppressed while the text is replaced:
+            // their message pump would type the pressed key before the snippet.
+            supressSuggestions = true;
             Select(snippetSearchStart, snippetSearchEnds - snippetSearchStart +1);
             SelectionBackColor = lasSelectionColor;
             SelectedText = snippetText;
+            supressSuggestions = false;
 
 
 

@@ -247,6 +247,7 @@ namespace PredictiveTyper.View
                     if (AskSave() != System.Windows.Forms.DialogResult.Cancel)
                     {
                         bodyEditor.LoadFile(fileName);
+                        allSaved = false;
                         return true;
                     }
                     else
@@ -257,6 +258,7 @@ namespace PredictiveTyper.View
                 else
                 {
                     bodyEditor.LoadFile(fileName);
+                    allSaved = false;
                     return true;
                 }
             }
@@ -537,6 +539,11 @@ namespace PredictiveTyper.View
                     {
                         ApplicationSettings.GetInstance().LastUpdatePrompt = DateTime.Now;
                         AskUpdate();
+
+                        if (startUpdateProcedure)
+                        {
+                            return;
+                        }
                     }
                 }
             }
@@ -837,8 +844,11 @@ namespace PredictiveTyper.View
 
         private void LanguageSelectorLostFocus(object senedr, EventArgs args)
         {
-            languageList.Visible = false;
-            languageList = null;
+            if (languageList != null)
+            {
+                languageList.Visible = false;
+                languageList = null;
+            }
         }
 
         /// <summary>
@@ -1841,6 +1851,9 @@ namespace PredictiveTyper.View
 
         private void PrintClick()
         {
+            printDocument1.DefaultPageSettings = papperSettings;
+            printDialog1.Document = printDocument1;
+
             ShowThePrintDialog dp = delegate() {
                 return printDialog1.ShowDialog();
             };
@@ -2485,6 +2498,13 @@ namespace PredictiveTyper.View
         /// </summary>
         private void ArticleEditor_Shown(object sender, EventArgs e)
         {
+            // Under mono a form that its Load closed is still shown: after Yes to the update
+            // prompt there, the program closes before any check or dialog of its own.
+            if (startUpdateProcedure)
+            {
+                return;
+            }
+
             InitializeFormLocation();
             InitializeWordDict();
 
@@ -2617,6 +2637,7 @@ namespace PredictiveTyper.View
                     if (MessageBox.Show(message, "Backup recovery", MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
                     {
                         bodyEditor.LoadFile(files[0].FullName);
+                        allSaved = false;
                         files[0].Delete();
                         return false;
                     }
@@ -2629,6 +2650,7 @@ namespace PredictiveTyper.View
                         else
                         {
                             bodyEditor.LoadFile(files[0].FullName);
+                            allSaved = false;
                             files[0].Delete();
                             return true;
                         }
@@ -2785,7 +2807,9 @@ namespace PredictiveTyper.View
                                  DateTime.Now.Ticks.ToString()
                                  + ".backup";
 
-                bodyEditor.SaveFile(newName);
+                // The type is named: mono saves a file whose name does not end in .rtf as plain
+                // text, which recovery would then read as rich text.
+                bodyEditor.SaveFile(newName, RichTextBoxStreamType.RichText);
                 lastBackupName = newName;
             }
             catch (Exception ex)
@@ -2888,6 +2912,7 @@ namespace PredictiveTyper.View
         private void StartupTasks_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             EnableHistory(ApplicationSettings.GetInstance().EnableHistory);
+            EnableBackup(ApplicationSettings.GetInstance().EnableBackup);
         }
 
         /// <summary>

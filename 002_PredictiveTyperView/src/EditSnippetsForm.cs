@@ -30,19 +30,7 @@ namespace PredictiveTyper.View
 
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            string key = txtKey.Text.Trim().ToLower();
-            if (key == "" || txtText.Text == "")
-            {
-                MessageBox.Show("Please enter the snippet's key and text.", "Snippets");
-                return;
-            }
-            if (!Snippets.GetInstance().AddSnippet(new Snippet(key, txtText.Text, false)))
-            {
-                MessageBox.Show("This snippet already exists.", "Snippets");
-                return;
-            }
-            txtKey.Text = "";
-            txtText.Text = "";
+            new CreateSnippetForm("").ShowDialog();
             FillList();
         }
 

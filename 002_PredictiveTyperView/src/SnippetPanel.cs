@@ -23,7 +23,7 @@ namespace PredictiveTyper.View
             list = new ListBox();
             list.Dock = DockStyle.Fill;
             list.BorderStyle = BorderStyle.None;
-            list.Click += new EventHandler(ItemClicked);
+            list.MouseClick += new MouseEventHandler(ItemClicked);
             this.Controls.Add(list);
         }
 
@@ -72,15 +72,28 @@ namespace PredictiveTyper.View
             return snippet == null ? "" : snippet.Text;
         }
 
+        /// <summary>
+        /// Also true while a mouse button is down over the panel: mono raises the editor's Leave
+        /// on a click into the list before the list has the focus.
+        /// </summary>
         public bool HasFocus()
         {
-            return this.ContainsFocus;
+            return this.ContainsFocus ||
+                (MouseButtons != MouseButtons.None && this.ClientRectangle.Contains(this.PointToClient(MousePosition)));
         }
 
-        private void ItemClicked(object sender, EventArgs e)
+        /// <summary>
+        /// Inserts the item under the mouse, whether or not the list has selected it yet.
+        /// </summary>
+        private void ItemClicked(object sender, MouseEventArgs e)
         {
-            parentAcBox.Focus();
-            parentAcBox.InsertSelectedSnippet();
+            int index = list.IndexFromPoint(e.Location);
+            if (index > -1)
+            {
+                list.SelectedIndex = index;
+                parentAcBox.Focus();
+                parentAcBox.InsertSelectedSnippet();
+            }
         }
     }
 }

@@ -19,11 +19,17 @@ namespace PredictiveTyper.View
         }
 
         /// <summary>
-        /// The distance from the top of the line to the bottom of its characters.
+        /// The distance from the top of the character's line to the top of the next line; 0 on the
+        /// last line, where it cannot be told.
         /// </summary>
         public static int GetBaselineOffsetAtCharIndex(RichTextBox box, int charIndex)
         {
-            return box.Font.Height;
+            int nextLineStart = box.GetFirstCharIndexFromLine(box.GetLineFromCharIndex(charIndex) + 1);
+            if (nextLineStart < 0)
+            {
+                return 0;
+            }
+            return box.GetPositionFromCharIndex(nextLineStart).Y - box.GetPositionFromCharIndex(charIndex).Y;
         }
     }
 }
