@@ -59,7 +59,8 @@ namespace PredictiveTyper.Tests
             ApplicationSettings.GetInstance().AutoCheckUpdates = false;
             ApplicationSettings.GetInstance().ShowTips = false;
             LangModel main;
-            Set(editor, "model", ModelTests.Combinator(out main).MainModel);
+            ModelTests.Combinator(out main);
+            Set(editor, "model", main);
             Set(editor, "userModel", new LangModel(new BigramRoot(), 2, 0, "usr"));
             System.Windows.Forms.Timer trial = new System.Windows.Forms.Timer();
             trial.Interval = 100;
