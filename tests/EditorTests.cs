@@ -125,6 +125,18 @@ namespace PredictiveTyper.Tests
             editor.UpdateEditorSettings();
             Type(box, "I saw the ");
             Assert.False(Suggestions(box).Visible);
+
+            // A first paragraph typed until it wraps, a character at a time.
+            Type(box, "");
+            string paragraph = "Every Sunday the children read a book at home. Every Sunday we read a book at home again.";
+            foreach (char c in paragraph)
+            {
+                box.SelectedText = c.ToString();
+                box.Select(box.TextLength, 0);
+            }
+            Assert.Equal(paragraph, box.Text);
+            Assert.True(box.GetLineFromCharIndex(box.TextLength) > 0);
+            Call(editor, "centerBtn_Click_1", null, EventArgs.Empty);
         }
 
         [Fact]
@@ -149,9 +161,12 @@ namespace PredictiveTyper.Tests
             Snippets.GetInstance(file).AddSnippet(new Snippet("br", "Best regards", false));
             Snippets.GetInstance().AddSnippet(new Snippet("bro", "Brother", false));
             ACRichTextBox box = WindowTests.Body(Shown());
-            Type(box, "Thanks, br");
+            Type(box, "Thanks,\nbr");
             box.InsertSnippet();
-            Assert.Equal("Thanks, Best regards", box.Text);
+            Assert.Equal("Thanks,\nBest regards", box.Text);
+            // Enter after the snippet at the end of the text.
+            box.SelectedText = "\n";
+            Assert.Equal("Thanks,\nBest regards\n", box.Text);
 
             // No key is "b": Tab opens the list of both, and Enter inserts the first one alone.
             Type(box, "Thanks, b");

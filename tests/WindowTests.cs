@@ -32,7 +32,7 @@ namespace PredictiveTyper.Tests
         [Fact]
         public void RichTextIsSavedAndPlainTextIsOpened()
         {
-            ArticleEditor editor = Editor();
+            ArticleEditor editor = EditorTests.Shown();
             string folder = ModelTests.TempFolder();
             Body(editor).Text = "Bold words";
             Body(editor).Select(0, 4);
@@ -43,10 +43,15 @@ namespace PredictiveTyper.Tests
             Assert.Contains(@"\b", rtf);
             Assert.True((bool)EditorTests.Get(editor, "allSaved"));
 
-            File.WriteAllText(Path.Combine(folder, "plain.txt"), "Plain text");
+            // A paragraph that wraps keeps its own lines in a plain text file.
+            string text = "Every Sunday the children read a book at home. Every Sunday we read a book at home again.\nPlain text";
+            Body(editor).Text = text;
+            Body(editor).SaveFile(Path.Combine(folder, "plain.txt"), RichTextBoxStreamType.PlainText);
+            Body(editor).Text = "";
             Assert.True((bool)EditorTests.Call(editor, "LoadFileInEditor", Path.Combine(folder, "plain.txt")));
-            Assert.Equal("Plain text", Body(editor).Text);
+            Assert.Equal(text, Body(editor).Text);
             Assert.Equal(Path.Combine(folder, "plain.txt"), ApplicationSettings.GetInstance().RecentDocuments[0]);
+            editor.Dispose();
         }
 
         [Fact]
@@ -116,6 +121,9 @@ namespace PredictiveTyper.Tests
             panel.Zoom(-1);
             Body(editor).Text = string.Join("\n", new string[70]);
             Assert.Equal(2, (int)EditorTests.Get(editor, "pageCount"));
+            Body(editor).ScrollTo(600);
+            Assert.Equal(-600, Body(editor).GetPositionFromCharIndex(0).Y);
+            Assert.Equal("Page 2 of 2", ((Label)EditorTests.Get(panel, "lblPages")).Text);
 
             TextStatsForm stats = new TextStatsForm();
             stats.SetData("Two words\r\n", 1, false);

@@ -222,6 +222,73 @@ namespace PredictiveTyper.View
 
         public SpellChecker checker;
 
+        /// <summary>
+        /// Null when the selection has no single font. Mono's RichTextBox throws instead at times
+        /// (after a snippet at the end of the text), so that case also gives null.
+        /// </summary>
+        public new Font SelectionFont
+        {
+            get
+            {
+                try
+                {
+                    return base.SelectionFont;
+                }
+                catch (NullReferenceException)
+                {
+                    return null;
+                }
+            }
+            set { base.SelectionFont = value; }
+        }
+
+        /// <summary>
+        /// Mono's plain-text SaveFile writes each wrapped screen line as a line: there the text's
+        /// own lines are written, as on Windows.
+        /// </summary>
+        public new void SaveFile(string path, RichTextBoxStreamType fileType)
+        {
+            if (fileType == RichTextBoxStreamType.PlainText && Type.GetType("Mono.Runtime") != null)
+            {
+                File.WriteAllText(path, Text);
+            }
+            else
+            {
+                base.SaveFile(path, fileType);
+            }
+        }
+
+        HorizontalAlignment lastAlignment;
+
+        /// <summary>
+        /// Mono's RichTextBox throws on the second and later lines of a first paragraph that
+        /// wraps: the alignment read last is given then, and a new one is not applied there.
+        /// </summary>
+        public new HorizontalAlignment SelectionAlignment
+        {
+            get
+            {
+                try
+                {
+                    lastAlignment = base.SelectionAlignment;
+                }
+                catch (NullReferenceException)
+                {
+                }
+                return lastAlignment;
+            }
+            set
+            {
+                try
+                {
+                    base.SelectionAlignment = value;
+                }
+                catch (NullReferenceException)
+                {
+                }
+            }
+        }
+
         int lastCompletionStart = -1;
 
         public ACRichTextBox(Control parent, ArticleEditor parentEditor)
@@ -297,7 +364,7 @@ namespace PredictiveTyper.View
             int baseline = TextBoxAPIHelper.GetBaselineOffsetAtCharIndex(this, c);
             // If no baseline is reported, the font height is used instead, so the popup still sits
             // below the line.
-            if (baseline == 0) { baseline = SelectionFont.Height; }
+            if (baseline == 0) { baseline = (SelectionFont ?? Font).Height; }
 
             current.Top = p.Y + (int)(baseline * ZoomFactor) + this.Top + 3 - topScrollOffset;
 
@@ -491,7 +558,7 @@ namespace PredictiveTyper.View
                 int c = SelectionStart;
                 Point p = TextBoxAPIHelper.PosFromChar(this, c);
                 int baseline = TextBoxAPIHelper.GetBaselineOffsetAtCharIndex(this, c);
-                if (baseline == 0) { baseline = SelectionFont.Height; }
+                if (baseline == 0) { baseline = (SelectionFont ?? Font).Height; }
 
                 acBox.Top = p.Y + (int)(baseline * ZoomFactor) + this.Top + 3 - topScrollOffset;
 
@@ -1133,6 +1200,9 @@ namespace PredictiveTyper.View
             MouseEventArgs args = (MouseEventArgs)e;
             if (args.Button == MouseButtons.Right)
             {
+                // Under mono the suggestion refresh below pumps the button's release, which would
+                // show the menu of the previous right-click as well.
+                ContextMenuStrip = null;
 
                 if (this.SelectionLength == 0)
                 {
@@ -1598,6 +1668,14 @@ namespace PredictiveTyper.View
             // EM_SETSCROLLPOS takes a pixel offset of the content. It is ignored during batched
             // updates.
             SendMessage(Handle, EM_SETSCROLLPOS, 0, new POINT(0, value));
+
+            // Mono's text box takes no such message: the value of its own hidden vertical
+            // scrollbar is the offset there, up to the last page of the content.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                ScrollBar bar = (ScrollBar)typeof(TextBoxBase).GetField("vscroll", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(this);
+                bar.Value = Math.Max(bar.Minimum, Math.Min(value, bar.Maximum - bar.LargeChange + 1));
+            }
             GetScrollPosition();
         }
 
@@ -2310,7 +2388,7 @@ namespace PredictiveTyper.View
             int snippetStart = snippetSearchStart;
             Point p = TextBoxAPIHelper.PosFromChar(this, snippetStart);
             int baseline = TextBoxAPIHelper.GetBaselineOffsetAtCharIndex(this, snippetStart);
-            if (baseline == 0) { baseline = SelectionFont.Height; }
+            if (baseline == 0) { baseline = (SelectionFont ?? Font).Height; }
 
 
             snippetPanel.Top = p.Y + (int)(baseline * ZoomFactor) + this.Top + 3 - topScrollOffset;

@@ -2273,8 +2273,10 @@ namespace PredictiveTyper.View
         }
 
         /// <summary>
-        /// Runs on the UI thread. When the form is hidden, as during a deferred close, it skips the
-        /// message, model setup and update check. The splash screen is hidden in every case.
+        /// Runs on the UI thread. Before the form is created (its Load applies the model then) and
+        /// during a deferred close, it skips the message, model setup and update check; Visible is
+        /// not asked, since under mono it can still be false after Load. The splash screen is
+        /// hidden in every case.
         /// </summary>
         private void bwLoadModel_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -2286,14 +2288,14 @@ namespace PredictiveTyper.View
 
             if (model.Bigrams == null)
             {
-                if (Visible)
+                if (IsHandleCreated && !shouldCloseForm)
                 {
                     MessageBox.Show("Language loading failed. Program will not be able to offer predictions. Please go to Settings > Languages and update language models.", "Error");
                 }
             }
             else
             {
-                if (Visible)
+                if (IsHandleCreated && !shouldCloseForm)
                 {
                     SetModel();
                     pnlBottom.ModelLoaded();
