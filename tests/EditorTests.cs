@@ -208,6 +208,16 @@ namespace PredictiveTyper.Tests
             ArticleEditor editor = WindowTests.Editor();
             WindowTests.Body(editor).Text = "A short document to print.";
             PrintDocument document = (PrintDocument)Get(editor, "printDocument1");
+            // A preview leaves the document's own print controller for the next print.
+            PrintController own = document.PrintController;
+            System.Windows.Forms.Timer close = new System.Windows.Forms.Timer();
+            close.Interval = 1000;
+            close.Tick += delegate { ((Form)Get(editor, "printPreviewDialog1")).Close(); };
+            close.Start();
+            Call(editor, "PrintPreviewClick");
+            close.Stop();
+            Assert.Same(own, document.PrintController);
+
             PreviewPrintController preview = new PreviewPrintController();
             document.PrintController = preview;
             // Stops a print that would never end.

@@ -124,6 +124,11 @@ namespace PredictiveTyper.Tests
             Body(editor).ScrollTo(600);
             Assert.Equal(-600, Body(editor).GetPositionFromCharIndex(0).Y);
             Assert.Equal("Page 2 of 2", ((Label)EditorTests.Get(panel, "lblPages")).Text);
+            // A narrower page, as after Page setup, wraps the text into more pages at once.
+            Body(editor).Text = string.Join(" ", Enumerable.Repeat("words", 1500));
+            int pages = (int)EditorTests.Get(editor, "pageCount");
+            Body(editor).Width /= 2;
+            Assert.True((int)EditorTests.Get(editor, "pageCount") > pages);
 
             TextStatsForm stats = new TextStatsForm();
             stats.SetData("Two words\r\n", 1, false);

@@ -322,8 +322,8 @@ namespace PredictiveTyper.Updater {
         }
 
         private void btnRetry_Click(object sender, EventArgs e) {
-            BeginUpdateProcess();
             btnRetry.Visible = false;
+            BeginUpdateProcess();
         }
    }
 }

@@ -424,10 +424,17 @@ namespace PredictiveTyper.View
             MeasureContent();
         }
 
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            MeasureContent();
+        }
+
         /// <summary>
         /// Mono's RichTextBox never raises ContentsResized: there the content's height is measured
-        /// from the position of the end of the text whenever the text or the selection changes
-        /// (mono's LoadFile of rich text changes only the selection).
+        /// from the position of the end of the text whenever the text, the selection or the width
+        /// changes (mono's LoadFile of rich text changes only the selection; Page setup changes the
+        /// width).
         /// </summary>
         private void MeasureContent()
         {

@@ -1852,7 +1852,9 @@ namespace PredictiveTyper.View
         private void PrintClick()
         {
             printDocument1.DefaultPageSettings = papperSettings;
-            printDialog1.Document = printDocument1;
+            // The dialog edits the document's printer settings. Given the document itself, mono's
+            // dialog would also wrap its print controller, which mono's preview then prints with.
+            printDialog1.PrinterSettings = printDocument1.PrinterSettings;
 
             ShowThePrintDialog dp = delegate() {
                 return printDialog1.ShowDialog();
@@ -1894,7 +1896,11 @@ namespace PredictiveTyper.View
             }
 
             printPreviewDialog1.Document = printDocument1;
+            // Mono's preview leaves its own controller on the document, which the next print would
+            // use; Windows puts the previous one back itself.
+            PrintController controller = printDocument1.PrintController;
             printPreviewDialog1.ShowDialog();
+            printDocument1.PrintController = controller;
         }
 
         private void UpdateEditingPapper()
