@@ -2280,9 +2280,9 @@ namespace PredictiveTyper.View
 
         /// <summary>
         /// Runs on the UI thread. Before the form is created (its Load applies the model then) and
-        /// during a deferred close, it skips the message, model setup and update check; Visible is
-        /// not asked, since under mono it can still be false after Load. The splash screen is
-        /// hidden in every case.
+        /// during a deferred close, it skips the message, model setup and update check. Visible is
+        /// not asked: under mono it was seen false here after Load had shown the loading state.
+        /// The splash screen is hidden in every case.
         /// </summary>
         private void bwLoadModel_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
