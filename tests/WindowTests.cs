@@ -1,4 +1,5 @@
 using System;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -47,6 +48,12 @@ namespace PredictiveTyper.Tests
             string text = "Every Sunday the children read a book at home. Every Sunday we read a book at home again.\nPlain text";
             Body(editor).Text = text;
             Body(editor).SaveFile(Path.Combine(folder, "plain.txt"), RichTextBoxStreamType.PlainText);
+            // The text is replaced while the suggestion list shows in a scrolled page.
+            Body(editor).Text = new string('\n', 120);
+            Body(editor).Select(40, 0);
+            Body(editor).SelectedText = "I saw the ";
+            Body(editor).ScrollTo(600);
+            Assert.True(((Control)EditorTests.Get(Body(editor), "acBox")).Visible);
             Body(editor).Text = "";
             Assert.True((bool)EditorTests.Call(editor, "LoadFileInEditor", Path.Combine(folder, "plain.txt")));
             Assert.Equal(text, Body(editor).Text);
@@ -127,7 +134,20 @@ namespace PredictiveTyper.Tests
             // A narrower page, as after Page setup, wraps the text into more pages at once.
             Body(editor).Text = string.Join(" ", Enumerable.Repeat("words", 1500));
             int pages = (int)EditorTests.Get(editor, "pageCount");
+            int width = Body(editor).Width;
             Body(editor).Width /= 2;
+            Assert.True((int)EditorTests.Get(editor, "pageCount") > pages);
+            Body(editor).Width = width;
+            // A5 landscape keeps A4's width: Page setup counts the lower pages again.
+            PageSettings a5 = new PageSettings();
+            a5.PaperSize = new PaperSize("A5", 583, 827);
+            a5.Landscape = true;
+            EditorTests.Set(editor, "papperSettings", a5);
+            Timer ok = new Timer();
+            ok.Tick += delegate { Application.OpenForms.Cast<Form>().Last().DialogResult = DialogResult.OK; };
+            ok.Start();
+            EditorTests.Call(editor, "PageSetupClick");
+            ok.Stop();
             Assert.True((int)EditorTests.Get(editor, "pageCount") > pages);
 
             TextStatsForm stats = new TextStatsForm();

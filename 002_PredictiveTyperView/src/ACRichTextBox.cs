@@ -447,12 +447,20 @@ namespace PredictiveTyper.View
 
         /// <summary>
         /// Mono scrolls the caret into view after SelectionChanged, so the scroll position is read
-        /// again once the content has scrolled.
+        /// again once the content has scrolled. Mono also scrolls while it empties its document
+        /// for a new text, when the caret has no line yet, so there it is read after that change.
         /// </summary>
         protected override void OnVScroll(EventArgs e)
         {
             base.OnVScroll(e);
-            GetScrollPosition();
+            if (Type.GetType("Mono.Runtime") != null && IsHandleCreated)
+            {
+                BeginInvoke(new MethodInvoker(GetScrollPosition));
+            }
+            else
+            {
+                GetScrollPosition();
+            }
         }
 
         public void ChangeSuggestionsState(bool enabled)

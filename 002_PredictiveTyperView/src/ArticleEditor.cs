@@ -1878,6 +1878,7 @@ namespace PredictiveTyper.View
                 editingPaper = new PaperDimensions(originalPaper);
                 editingPaper.ZoomPapper(zoomFactor);
                 DoLayout();
+                RecalculatePagesPosition();
             }
         }
 
