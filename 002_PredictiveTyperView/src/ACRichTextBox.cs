@@ -242,13 +242,15 @@ namespace PredictiveTyper.View
             set { base.SelectionFont = value; }
         }
 
+        static readonly bool runsOnMono = Type.GetType("Mono.Runtime") != null;
+
         /// <summary>
         /// Mono's plain-text SaveFile writes each wrapped screen line as a line: there the text's
         /// own lines are written, as on Windows.
         /// </summary>
         public new void SaveFile(string path, RichTextBoxStreamType fileType)
         {
-            if (fileType == RichTextBoxStreamType.PlainText && Type.GetType("Mono.Runtime") != null)
+            if (fileType == RichTextBoxStreamType.PlainText && runsOnMono)
             {
                 File.WriteAllText(path, Text);
             }
@@ -438,7 +440,7 @@ namespace PredictiveTyper.View
         /// </summary>
         private void MeasureContent()
         {
-            if (Type.GetType("Mono.Runtime") != null)
+            if (runsOnMono)
             {
                 OnContentsResized(new ContentsResizedEventArgs(new Rectangle(0, 0, Width,
                     GetPositionFromCharIndex(TextLength).Y - GetPositionFromCharIndex(0).Y + Font.Height)));
@@ -453,7 +455,7 @@ namespace PredictiveTyper.View
         protected override void OnVScroll(EventArgs e)
         {
             base.OnVScroll(e);
-            if (Type.GetType("Mono.Runtime") != null && IsHandleCreated)
+            if (runsOnMono && IsHandleCreated)
             {
                 BeginInvoke(new MethodInvoker(GetScrollPosition));
             }
@@ -1686,7 +1688,7 @@ namespace PredictiveTyper.View
 
             // Mono's text box takes no such message: the value of its own hidden vertical
             // scrollbar is the offset there, up to the last page of the content.
-            if (Type.GetType("Mono.Runtime") != null)
+            if (runsOnMono)
             {
                 ScrollBar bar = (ScrollBar)typeof(TextBoxBase).GetField("vscroll", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(this);
                 bar.Value = Math.Max(bar.Minimum, Math.Min(value, bar.Maximum - bar.LargeChange + 1));
