@@ -80,7 +80,10 @@ namespace PredictiveTyper.Tests
         public void LogInUserChecksThePassword()
         {
             string name = Unique();
-            UserRepository.GetInstance().AddUser(UserFactory.CreateUser("A", "B", Unique(), name, "pass", new Editor(DateTime.Now)));
+            User user = UserFactory.CreateUser("A", "B", Unique(), name, "pass", new Editor(DateTime.Now));
+            UserRepository.GetInstance().AddUser(user);
+            // The same password is kept under another salt.
+            Assert.NotEqual(user.PasswordHash, UserFactory.CreateUser("C", "D", Unique(), Unique(), "pass", new Editor(DateTime.Now)).PasswordHash);
             MainController controller = MainController.GetInstance();
             Assert.False(controller.LogInUser(name, "wrong"));
             Assert.False(controller.LogInUser("nobody" + name, "pass"));
@@ -108,14 +111,14 @@ namespace PredictiveTyper.Tests
 
             Assert.Equal("Ana", user.Name);
             Assert.Equal("ana" + oib, user.Username);
-            Assert.Equal(CryptoMethods.GetSHAHash("old"), user.PasswordHash);
+            Assert.True(CryptoMethods.CheckSHAHash("old", user.PasswordHash));
             Assert.Equal(category, ((Journalist)user.Role).Responsibility[0].Name);
 
             form.OkCount = 1;
             form.Answers["Password"] = "new";
             form.Answers["Role"] = "Urednik";
             MainController.GetInstance().ShowEditUserForm(form, oib);
-            Assert.Equal(CryptoMethods.GetSHAHash("new"), user.PasswordHash);
+            Assert.True(CryptoMethods.CheckSHAHash("new", user.PasswordHash));
             Assert.IsType<Editor>(user.Role);
         }
 
@@ -168,13 +171,20 @@ namespace PredictiveTyper.Tests
             Assert.Equal("German", main.AutoCompleteModelName);
             Assert.EndsWith("s", main.Name);
 
+            // The same name with another model is no duplicate of itself.
+            form.OkCount = 1;
+            form.Answers["CategoryName"] = main.Name;
+            form.Answers["Model"] = "English";
+            MainController.GetInstance().ShowEditCategoryForm(form);
+            Assert.Equal("English", main.AutoCompleteModelName);
+
             form.OkCount = 2;
             form.Answers["Type"] = "Podkategorija";
             form.Answers["Id"] = football.ID;
             form.Answers["ParentId"] = main.ID;
             form.Answers["CategoryName"] = "Tennis";
             MainController.GetInstance().ShowEditCategoryForm(form);
-            Assert.Equal("Već postoji podkategorija s jednakim imenom.", form.Messages[2]);
+            Assert.Equal("Već postoji podkategorija s jednakim imenom.", form.Messages[3]);
             Assert.Equal("Football", football.Name);
 
             form.OkCount = 1;

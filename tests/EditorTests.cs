@@ -121,6 +121,21 @@ namespace PredictiveTyper.Tests
             Key(box, Keys.Enter);
             Assert.Equal("A dog likes", box.Text);
 
+            // Without number completion a keypad digit is typed, not swallowed.
+            ApplicationSettings.GetInstance().CompleteNumber = false;
+            ApplicationSettings.GetInstance().SuggestionsCount = 2;
+            editor.UpdateEditorSettings();
+            Type(box, "I saw the ");
+            KeyEventArgs digit = new KeyEventArgs(Keys.NumPad2);
+            Call(box, "OnKeyDown", digit);
+            Assert.False(digit.SuppressKeyPress);
+
+            // After that shorter list, a longer one is drawn whole.
+            ApplicationSettings.GetInstance().SuggestionsCount = 5;
+            editor.UpdateEditorSettings();
+            Type(box, "A dog li");
+            Assert.True(((System.Drawing.Bitmap)Get(Suggestions(box), "tmpBitmap")).Height >= Suggestions(box).Height);
+
             ApplicationSettings.GetInstance().SuggestionsCount = 0;
             editor.UpdateEditorSettings();
             Type(box, "I saw the ");
@@ -200,6 +215,9 @@ namespace PredictiveTyper.Tests
             Assert.Equal(2, box.CountText("two", false));
             Assert.Equal(1, box.ReplaceAll("two", "2", true, true));
             Assert.Equal("one Two 1 2", box.Text);
+            // A search text that is no pattern leaves the editor updating again.
+            Assert.ThrowsAny<ArgumentException>(() => box.ReplaceAll("(", "2", true, true));
+            Assert.Equal(0, (int)Get(box, "updating"));
         }
 
         [Fact]
@@ -208,6 +226,17 @@ namespace PredictiveTyper.Tests
             ArticleEditor editor = WindowTests.Editor();
             WindowTests.Body(editor).Text = "A short document to print.";
             PrintDocument document = (PrintDocument)Get(editor, "printDocument1");
+            // Print takes the page of Page setup, with no preview before it.
+            PageSettings landscape = new PageSettings();
+            landscape.Landscape = true;
+            Set(editor, "papperSettings", landscape);
+            IntPtr handle = editor.Handle;
+            System.Windows.Forms.Timer cancel = new System.Windows.Forms.Timer();
+            cancel.Tick += delegate { Application.OpenForms.Cast<Form>().Last().DialogResult = DialogResult.Cancel; };
+            cancel.Start();
+            Call(editor, "PrintClick");
+            cancel.Stop();
+            Assert.Same(landscape, document.DefaultPageSettings);
             // A preview leaves the document's own print controller for the next print.
             PrintController own = document.PrintController;
             System.Windows.Forms.Timer close = new System.Windows.Forms.Timer();
@@ -261,6 +290,8 @@ namespace PredictiveTyper.Tests
             box.ContextMenuStrip.Close();
             Assert.Contains(box.ContextMenuStrip.Items.Cast<ToolStripItem>(), i => i.Text.StartsWith("Translate with Google"));
             Assert.DoesNotContain(box.ContextMenuStrip.Items.Cast<ToolStripItem>(), i => i.Text.StartsWith("Search"));
+            // Remove from dictionary takes the whole text, not the shortened label.
+            Assert.Equal("This selection is much longer than forty characters.", box.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Remove from dictionary").Tag);
         }
 
         public static void Process(string file, string arguments)

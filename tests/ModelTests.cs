@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using PredictiveTyper.Model;
 using Xunit;
 
@@ -60,6 +61,17 @@ namespace PredictiveTyper.Tests
             ForbiddenWords.GetInstance().ForbiddWord("cat");
             Assert.DoesNotContain("cat", lm.GetMostProbbableOptions("I saw the ", 2, out offset));
             ForbiddenWords.GetInstance().AllowWord("cat");
+
+            // A word tree read back: its leaves take children and are written again.
+            NGramNode tree = new NGramNode(1);
+            tree.AddChild("the", 0.5f);
+            MemoryStream stream = new MemoryStream();
+            tree.Serialize(new BinaryWriter(stream));
+            stream.Position = 0;
+            tree.UnserializeChilds(new BinaryReader(stream));
+            tree.GetChild("the").AddChild("cat", 0.25f);
+            Assert.True(tree.GetChild("the").HasChild("cat"));
+            tree.Serialize(new BinaryWriter(new MemoryStream()));
         }
 
         [Fact]
@@ -122,6 +134,15 @@ namespace PredictiveTyper.Tests
             Assert.True(snippets.DeleteSnippet(new Snippet("br", "Best regards", false)));
             Assert.False(snippets.AllSnippets.ContainsKey("br"));
             Assert.False(snippets.DeleteSnippet(new Snippet("br", "Best regards", false)));
+
+            // A partly written file keeps what was read; a save that fails says so.
+            snippets.AddSnippet(new Snippet("hi", "Hello", false));
+            snippets.AddSnippet(new Snippet("yo", "Yours", false));
+            snippets.Serialize(file);
+            byte[] bytes = File.ReadAllBytes(file);
+            File.WriteAllBytes(file, bytes.Take(bytes.Length - 3).ToArray());
+            Assert.Single(Snippets.GetInstance(file).GetSnippet("hi"));
+            Assert.ThrowsAny<IOException>(() => snippets.Serialize(Path.Combine(file, "missing", "snippets.snippet")));
         }
 
         [Fact]

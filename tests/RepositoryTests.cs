@@ -34,6 +34,11 @@ namespace PredictiveTyper.Tests
             ArticleTag split = ArticleTagFactory.CreateArticleTag("Split", ArticleTag.TagType.LOCATION, "");
             ArticleTagRepository.GetInstance().AddTag(split);
             Assert.Equal(new List<ArticleTag> { split, city }, ArticleTagger.GetInstance().TagText("Split Zagreb"));
+
+            // "Essegu" is an inflected form of both of a tag's aliases.
+            ArticleTag osijek = ArticleTagFactory.CreateArticleTag("Osijek", ArticleTag.TagType.LOCATION, "Esseg#Essega");
+            ArticleTagRepository.GetInstance().AddTag(osijek);
+            Assert.Same(osijek, ArticleTagger.GetInstance().GetPossibleTag("Essegu"));
         }
 
         [Fact]
@@ -69,7 +74,7 @@ namespace PredictiveTyper.Tests
             UserRepository.GetInstance().ClearRepository();
             UserRepository.Unserialize(file);
             User user = UserRepository.GetInstance().GetUserByOIB(oib);
-            Assert.Equal(CryptoMethods.GetSHAHash("secret"), user.PasswordHash);
+            Assert.True(CryptoMethods.CheckSHAHash("secret", user.PasswordHash));
             Assert.Equal("Sport", ((Journalist)user.Role).Responsibility[0].Name);
             Assert.Equal("Football", ((Journalist)user.Role).Responsibility[0].Childs[0].Name);
         }

@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using PredictiveTyper.Controller;
+using PredictiveTyper.Updater;
 using PredictiveTyper.Util;
 using PredictiveTyper.Versioning;
 using PredictiveTyper.View;
@@ -82,6 +83,10 @@ namespace PredictiveTyper.Tests
                     Thread.Sleep(100);
                     Application.DoEvents();
                 }
+                // Closing to update: an updater that does not start leaves the update pending.
+                MainController.GetInstance().SeSplashForm(new SplashForm());
+                EditorTests.Set(editor, "startUpdateProcedure", true);
+                EditorTests.Call(editor, "ArticleEditor_FormClosing", editor, new FormClosingEventArgs(CloseReason.UserClosing, false));
                 MainController.programFolder = programFolder;
                 Assert.True(ApplicationSettings.GetInstance().UpdateExists);
                 Assert.True(ApplicationSettings.GetInstance().UpdateUpdaterExists);
@@ -122,6 +127,16 @@ namespace PredictiveTyper.Tests
                 }
                 Assert.True(File.Exists(folder + "news.txt"));
                 Assert.Equal(1.5, new Versions(folder + "version.settings").UpdaterVersion);
+
+                // A file that cannot be copied (folders stand in its way) does not keep the folders
+                // after it from being copied.
+                string source = ModelTests.TempFolder() + "/", target = ModelTests.TempFolder() + "/";
+                File.WriteAllText(source + "locked.txt", "a");
+                Directory.CreateDirectory(target + "locked.txt/locked.txt");
+                Directory.CreateDirectory(source + "b");
+                File.WriteAllText(source + "b/next.txt", "b");
+                Assert.False(frmUpdater.CopyAll(new DirectoryInfo(source), new DirectoryInfo(target), new string[0]));
+                Assert.True(File.Exists(target + "b/next.txt"));
             }
         }
 

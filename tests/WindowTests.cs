@@ -150,6 +150,14 @@ namespace PredictiveTyper.Tests
             ok.Stop();
             Assert.True((int)EditorTests.Get(editor, "pageCount") > pages);
 
+            // A language load that fails keeps the language in use.
+            EditorTests.Set(editor, "loadingDescriptor", new ApplicationConfiguration.ModelDescriptor("Hrvatski", "hrvatski", 1.0));
+            MainController.GetInstance().SeSplashForm(new SplashForm());
+            ok.Start();
+            EditorTests.Call(editor, "bwLoadModel_RunWorkerCompleted", null, new System.ComponentModel.RunWorkerCompletedEventArgs(null, new IOException("locked"), false));
+            ok.Stop();
+            Assert.Equal("English", ApplicationSettings.GetInstance().CurrentLanguggeName);
+
             TextStatsForm stats = new TextStatsForm();
             stats.SetData("Two words\r\n", 1, false);
             Assert.Equal("Words: 2", ((Label)EditorTests.Get(stats, "lblWords")).Text);

@@ -49,11 +49,11 @@ namespace PredictiveTyper.Updater {
 
         private void FinishWebRequest(IAsyncResult result) {
             try {
-                HttpWebResponse response = (result.AsyncState as HttpWebRequest).EndGetResponse(result) as HttpWebResponse;
-                StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
-                string text = reader.ReadToEnd();
-                reader.Close();
-                response.Close();
+                string text;
+                using (HttpWebResponse response = (result.AsyncState as HttpWebRequest).EndGetResponse(result) as HttpWebResponse)
+                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8)) {
+                    text = reader.ReadToEnd();
+                }
                 string[] strings = text.Split('#');
                 double versionAvailable = Convert.ToDouble(strings[0], CultureInfo.InvariantCulture);
                 if (versionAvailable > (double)PTVersion.ProgramVersion){
@@ -99,7 +99,7 @@ namespace PredictiveTyper.Updater {
             pbActionProgress.Value = 0;
             lblAction.Text = "Downloading files...";
             try {
-                NetUtil.downloadFile(updaterSettings.UpdateUrlS[currentUrl].Replace("#type#","application").Replace("#from#",PTVersion.ProgramVersion.ToString()),programFolder+"tmp\\files.zip",Completed,ProgressChanged);
+                NetUtil.downloadFile(updaterSettings.UpdateUrlS[currentUrl].Replace("#type#","application").Replace("#from#",PTVersion.ProgramVersion.ToString(CultureInfo.InvariantCulture)),programFolder+"tmp\\files.zip",Completed,ProgressChanged);
             } catch (Exception) {
                 MessageBox.Show("Download failed. Update cannot be completed.","Update failed",MessageBoxButtons.OK);
                 canClose = true;
@@ -135,10 +135,12 @@ namespace PredictiveTyper.Updater {
 
         public void Install() {
             try {
-                MakeBackup();
-                ZipFile zip = ZipFile.Read(programFolder + "tmp\\files.zip");
-                ExtractWithinFolder(zip, programFolder + "tmp\\");
-                zip.Dispose();
+                if (!MakeBackup()) {
+                    return;
+                }
+                using (ZipFile zip = ZipFile.Read(programFolder + "tmp\\files.zip")) {
+                    ExtractWithinFolder(zip, programFolder + "tmp\\");
+                }
                 DirectoryInfo source = new DirectoryInfo(programFolder + "tmp\\");
                 DirectoryInfo target = new DirectoryInfo(programFolder);
                 bool copyResult = CopyAll(source, target, new string[] { programFolder+"tmp\\files.zip" });
@@ -231,18 +233,20 @@ namespace PredictiveTyper.Updater {
             Directory.CreateDirectory(target.FullName + "tmp\\");
         }
 
-        public void MakeBackup() {
+        public bool MakeBackup() {
             try{
                 DirectoryInfo newTarget = new DirectoryInfo(programFolder);
                 Directory.CreateDirectory(newTarget.FullName + "backup\\");
                 DirectoryInfo source = newTarget;
                 DirectoryInfo target = new DirectoryInfo(newTarget.FullName + "backup\\");
                 CopyAll(source, target, new string[] { (newTarget.FullName + "backup\\").TrimEnd('\\'),(newTarget.FullName + "tmp\\").TrimEnd('\\') });
+                return true;
             }
             catch (Exception){
                 MessageBox.Show("Updater cannot make backup copy. Update is aborted.", "Update failed", MessageBoxButtons.OK);
                 canClose = true;
                 this.Invoke(new callVoidMethod(Close));
+                return false;
             }
         }
 
@@ -264,7 +268,7 @@ namespace PredictiveTyper.Updater {
             foreach (DirectoryInfo diSourceSubDir in source.GetDirectories()) {
                 if (!omitt.Contains(diSourceSubDir.FullName.TrimEnd('\\'))) {
                     DirectoryInfo nextTargetSubDir = target.CreateSubdirectory(diSourceSubDir.Name);
-                    result = result && CopyAll(diSourceSubDir, nextTargetSubDir, omitt);
+                    result = CopyAll(diSourceSubDir, nextTargetSubDir, omitt) && result;
                 }
             }
             return result;
@@ -272,6 +276,7 @@ namespace PredictiveTyper.Updater {
 
         private void timStart_Tick(object sender,EventArgs e){
             timStart.Enabled = false;
+            programFolder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\') + "\\";
             DirectoryInfo target = new DirectoryInfo(programFolder+"backup\\");
             if (target.Exists){
                 try{
@@ -283,7 +288,7 @@ namespace PredictiveTyper.Updater {
                     canClose = true;
                     Close();
                 }
-
+                return;
             }
             try{
                 RemoveTempFiles();

@@ -44,7 +44,7 @@ namespace PredictiveTyper.Updater
                 {
                     try
                     {
-                        client.DownloadFile(url.Replace("#type#", "updater").Replace("#from#", versions.UpdaterVersion.ToString()), zipFile);
+                        client.DownloadFile(url.Replace("#type#", "updater").Replace("#from#", versions.UpdaterVersion.ToString(CultureInfo.InvariantCulture)), zipFile);
                         break;
                     }
                     catch (WebException)

@@ -25,6 +25,17 @@ namespace PredictiveTyper.View
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                backgroundBrush.Dispose();
+                highlightBrush.Dispose();
+                textBrush.Dispose();
+                numberBrush.Dispose();
+                highlightPen.Dispose();
+                borderPen.Dispose();
+                tmpG.Dispose();
+                tmpBitmap.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -92,7 +103,10 @@ namespace PredictiveTyper.View
         /// </summary>
         public void SomethingChanged(object sender, EventArgs e)
         {
-            OnPaint(new PaintEventArgs(this.CreateGraphics(), new Rectangle(0, 0, this.Width, this.Height)));
+            using (Graphics graphics = this.CreateGraphics())
+            {
+                OnPaint(new PaintEventArgs(graphics, new Rectangle(0, 0, this.Width, this.Height)));
+            }
         }
 
         private void ACListBox_Load(object sender, EventArgs e)
@@ -132,15 +146,18 @@ namespace PredictiveTyper.View
             }
             else
             {
-                if (Width != 170 + lastWidth)
+                if (Width != 170 + addWidth)
                 {
                     Width = 170 + addWidth;
                 }
             }
             // The off-screen bitmap is sized to the control, so it is recreated whenever the width
-            // changed; otherwise later paints would clip or leave stale columns.
-            if (lastWidth != Width)
+            // changed or the height outgrew it; otherwise later paints would clip or leave stale
+            // columns or rows.
+            if (lastWidth != Width || tmpBitmap.Height < Height)
             {
+                tmpG.Dispose();
+                tmpBitmap.Dispose();
                 tmpBitmap = new Bitmap(Width, Height);
                 tmpG = Graphics.FromImage(tmpBitmap);
             }

@@ -57,6 +57,9 @@ namespace PredictiveTyper.View
         [DllImport("gdiplus.dll")]
         private static extern uint GdipEmfToWmfBits(IntPtr _hEmf, uint _bufferSize, byte[] _buffer, int _mappingMode, EmfToWmfBitsFlags _flags);
 
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteEnhMetaFile(IntPtr hemf);
+
         [StructLayout(LayoutKind.Sequential)]
         public class POINT
         {
@@ -743,7 +746,7 @@ namespace PredictiveTyper.View
                     e.SuppressKeyPress = true;
                 }
 
-                if (!e.Shift && (completionKeys.Contains(e.KeyCode) && (e.KeyCode >= Keys.D1 && e.KeyCode <= Keys.D5)) || (e.KeyCode >= Keys.NumPad1 && e.KeyCode <= Keys.NumPad5))
+                if (!e.Shift && completionKeys.Contains(e.KeyCode) && ((e.KeyCode >= Keys.D1 && e.KeyCode <= Keys.D5) || (e.KeyCode >= Keys.NumPad1 && e.KeyCode <= Keys.NumPad5)))
                 {
                     e.SuppressKeyPress = true;
                 }
@@ -1020,10 +1023,6 @@ namespace PredictiveTyper.View
 
         public int ReplaceAll(string text, string replacement, bool downDirection, bool matchCase)
         {
-            supressSuggestions = true;
-            this.SuspendLayout();
-            BeginUpdate();
-
             RegexOptions options = RegexOptions.Multiline;
             if (!matchCase)
             {
@@ -1031,8 +1030,14 @@ namespace PredictiveTyper.View
             }
 
             // The search text is used as a regular expression, so characters like '.' or '(' act
-            // as regex syntax here and in CountText.
+            // as regex syntax here and in CountText. A text that is no regex throws before the
+            // update starts.
             Regex regex = new Regex(text, options);
+
+            supressSuggestions = true;
+            this.SuspendLayout();
+            BeginUpdate();
+
             MatchCollection matches = regex.Matches(Text);
 
             // Matches are replaced from last to first, so the indices of earlier matches stay
@@ -1123,6 +1128,8 @@ namespace PredictiveTyper.View
                 // dpi, 960 px is 25400.
                 int pictureWidth = (int)(image.Width / dpiX * 2540f);
                 int pictureHeight = (int)(image.Height / dpiY * 2540f);
+                image.Dispose();
+                bitmap.Dispose();
 
                 string pictureRtf = "{\\pict\\wmetafile8\\picw" + pictureWidth + "\\pich" + pictureHeight + "\\picwgoal" + goalWidth + "\\pichgoal" + goalHeight + " " + hexImage + "}";
 
@@ -1184,6 +1191,7 @@ namespace PredictiveTyper.View
                 uint bufferSize = GdipEmfToWmfBits(hEmf, 0, null, MM_ANISOTROPIC, EmfToWmfBitsFlags.EmfToWmfBitsFlagsDefault);
                 byte[] buffer = new byte[bufferSize];
                 GdipEmfToWmfBits(hEmf, bufferSize, buffer, MM_ANISOTROPIC, EmfToWmfBitsFlags.EmfToWmfBitsFlagsDefault);
+                DeleteEnhMetaFile(hEmf);
 
                 // Each byte becomes two uppercase hex digits, which is the form RTF \pict data
                 // expects. A buffer of N bytes gives a string of 2N characters.
@@ -1218,7 +1226,11 @@ namespace PredictiveTyper.View
             if (args.Button == MouseButtons.Right)
             {
                 // Under mono the suggestion refresh below pumps the button's release, which would
-                // show the menu of the previous right-click as well.
+                // show the menu of the previous right-click as well. Each click makes a new menu.
+                if (ContextMenuStrip != null)
+                {
+                    ContextMenuStrip.Dispose();
+                }
                 ContextMenuStrip = null;
 
                 if (this.SelectionLength == 0)
@@ -1327,18 +1339,18 @@ namespace PredictiveTyper.View
 
                     ToolStripMenuItem snippetOprion = null;
                     // Exactly one of "Remove" and "Allow" is offered, depending on whether the
-                    // shortened label text is forbidden.
-                    if (!ForbiddenWords.GetInstance().IsForbidden(toShow))
+                    // full text is forbidden.
+                    if (!ForbiddenWords.GetInstance().IsForbidden(copy))
                     {
                         removeOption = new ToolStripMenuItem("Remove from dictionary");
-                        removeOption.Tag = toShow;
+                        removeOption.Tag = copy;
                         removeOption.Click += new EventHandler(RemoveWord);
                     }
 
-                    if (ForbiddenWords.GetInstance().IsForbidden(toShow))
+                    if (ForbiddenWords.GetInstance().IsForbidden(copy))
                     {
                         allowOption = new ToolStripMenuItem("Allow this word");
-                        allowOption.Tag = toShow;
+                        allowOption.Tag = copy;
                         allowOption.Click += new EventHandler(AllowWord);
 
                     }

@@ -321,7 +321,11 @@ namespace PredictiveTyper.View
                 if (split.Length > 0 && split[0].StartsWith("INSERT INTO message"))
                 {
                     piece = split[split.Length - 1].Trim();
-                    piece = piece.Substring(0, piece.LastIndexOf(','));
+                    index = piece.LastIndexOf(',');
+                    if (index > -1)
+                    {
+                        piece = piece.Substring(0, index);
+                    }
                     piece = piece.TrimStart(new char[] { '\'' });
                     piece = piece.TrimEnd(new char[] { '\'' });
 
@@ -1323,7 +1327,8 @@ namespace PredictiveTyper.View
             {
                 // An updater update takes precedence over a program update, and only one updater
                 // starts. The "runas" verb requests elevation. Both flags are cleared and saved
-                // before launch, so the next start does not prompt again.
+                // once the updater has started, so the next start does not prompt again; when it
+                // does not start (elevation declined), the update stays pending.
                 if (ApplicationSettings.GetInstance().UpdateUpdaterExists)
                 {
                     string updaterExe = MainController.programFolder + "updateupdate.exe";
@@ -1333,15 +1338,21 @@ namespace PredictiveTyper.View
                     updater.Verb = "runas";
                     updater.WindowStyle = ProcessWindowStyle.Normal;
 
-                    ApplicationSettings.GetInstance().UpdateUpdaterExists = false;
-                    ApplicationSettings.GetInstance().UpdateExists = false;
-
-                    if (MainController.userDataFolder != null && ApplicationSettings.GetInstance() != null)
+                    try
                     {
-                        ApplicationSettings.GetInstance().Serialize(MainController.userDataFolder + "appSettings.settings");
-                    }
+                        Process.Start(updater);
 
-                    Process.Start(updater);
+                        ApplicationSettings.GetInstance().UpdateUpdaterExists = false;
+                        ApplicationSettings.GetInstance().UpdateExists = false;
+
+                        if (MainController.userDataFolder != null && ApplicationSettings.GetInstance() != null)
+                        {
+                            ApplicationSettings.GetInstance().Serialize(MainController.userDataFolder + "appSettings.settings");
+                        }
+                    }
+                    catch (Win32Exception)
+                    {
+                    }
                 }
                 else if (ApplicationSettings.GetInstance().UpdateExists)
                 {
@@ -1351,15 +1362,21 @@ namespace PredictiveTyper.View
                     updater.FileName = updaterExe;
                     updater.Verb = "runas";
 
-                    ApplicationSettings.GetInstance().UpdateUpdaterExists = false;
-                    ApplicationSettings.GetInstance().UpdateExists = false;
-
-                    if (MainController.userDataFolder != null && ApplicationSettings.GetInstance() != null)
+                    try
                     {
-                        ApplicationSettings.GetInstance().Serialize(MainController.userDataFolder + "appSettings.settings");
-                    }
+                        Process.Start(updater);
 
-                    Process.Start(updater);
+                        ApplicationSettings.GetInstance().UpdateUpdaterExists = false;
+                        ApplicationSettings.GetInstance().UpdateExists = false;
+
+                        if (MainController.userDataFolder != null && ApplicationSettings.GetInstance() != null)
+                        {
+                            ApplicationSettings.GetInstance().Serialize(MainController.userDataFolder + "appSettings.settings");
+                        }
+                    }
+                    catch (Win32Exception)
+                    {
+                    }
                 }
             }
             
@@ -2288,12 +2305,16 @@ namespace PredictiveTyper.View
         private void bwLoadModel_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
 
-            // The language setting is updated even when the load fails, and only after DoWork has
-            // written the previous language's user data under the old file name.
-            ApplicationSettings.GetInstance().CurrentLangugeFile = loadingDescriptor.File;
-            ApplicationSettings.GetInstance().CurrentLanguggeName = loadingDescriptor.Name;
+            // The language setting is updated only after DoWork has written the previous language's
+            // user data under the old file name, and not when the worker failed: the previous
+            // language stays in use then.
+            if (e.Error == null)
+            {
+                ApplicationSettings.GetInstance().CurrentLangugeFile = loadingDescriptor.File;
+                ApplicationSettings.GetInstance().CurrentLanguggeName = loadingDescriptor.Name;
+            }
 
-            if (model.Bigrams == null)
+            if (e.Error != null || model.Bigrams == null)
             {
                 if (IsHandleCreated && !shouldCloseForm)
                 {
@@ -2360,16 +2381,20 @@ namespace PredictiveTyper.View
         {
             try
             {
-                HttpWebResponse response = (result.AsyncState as HttpWebRequest).EndGetResponse(result) as HttpWebResponse;
-                StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.Default);
-                String details = sr.ReadToEnd();
-                sr.Close();
-                response.Close();
+                String details;
+                using (HttpWebResponse response = (result.AsyncState as HttpWebRequest).EndGetResponse(result) as HttpWebResponse)
+                using (StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.Default))
+                {
+                    details = sr.ReadToEnd();
+                }
 
                 string[] parts = details.Split('#');
 
                 double programVersion = Convert.ToDouble(parts[0], CultureInfo.InvariantCulture);
                 double updaterVersion = Convert.ToDouble(parts[1], CultureInfo.InvariantCulture);
+
+                // A check that got an answer starts the next one at the first URL again.
+                currentUrl = 0;
 
 
                 if (programVersion > this.programVersion.ProgramVersion || updaterVersion> this.programVersion.UpdaterVersion)
@@ -2383,9 +2408,6 @@ namespace PredictiveTyper.View
                     {
                         ApplicationSettings.GetInstance().UpdateUpdaterExists = true;
                     }
-
-                    // currentUrl goes back to 0 only after a successful check.
-                    currentUrl = 0;
 
                     if (!silentCheckUpdate)
                     {
@@ -2411,6 +2433,7 @@ namespace PredictiveTyper.View
                 }
                 else
                 {
+                    currentUrl = 0;
                     if (!silentCheckUpdate)
                     {
                         MessageBox.Show("Cannot reach the remote server. Please check your Internet connection and firewall settings, or try again later.", "Connection problem");

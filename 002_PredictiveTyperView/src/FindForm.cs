@@ -31,14 +31,32 @@ namespace PredictiveTyper.View
             editor.ReplaceNext(txtFind.Text, txtReplace.Text, true, chkMatchCase.Checked);
         }
 
+        /// <summary>
+        /// Replace all and Count read the search text as a regular expression: one that is not
+        /// valid, such as "(", is told in the result line.
+        /// </summary>
         private void btnReplaceAll_Click(object sender, EventArgs e)
         {
-            lblResult.Text = editor.ReplaceAll(txtFind.Text, txtReplace.Text, true, chkMatchCase.Checked) + " replaced.";
+            try
+            {
+                lblResult.Text = editor.ReplaceAll(txtFind.Text, txtReplace.Text, true, chkMatchCase.Checked) + " replaced.";
+            }
+            catch (ArgumentException)
+            {
+                lblResult.Text = "Not a valid search pattern.";
+            }
         }
 
         private void btnCount_Click(object sender, EventArgs e)
         {
-            lblResult.Text = editor.CountText(txtFind.Text, chkMatchCase.Checked) + " found.";
+            try
+            {
+                lblResult.Text = editor.CountText(txtFind.Text, chkMatchCase.Checked) + " found.";
+            }
+            catch (ArgumentException)
+            {
+                lblResult.Text = "Not a valid search pattern.";
+            }
         }
     }
 }

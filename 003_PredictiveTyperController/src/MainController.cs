@@ -141,7 +141,7 @@ namespace PredictiveTyper.Controller
             {
                 return false;
             }
-            if (user.PasswordHash == CryptoMethods.GetSHAHash(password))
+            if (CryptoMethods.CheckSHAHash(password, user.PasswordHash))
             {
                     this.currentUser = user;
                     return true;
@@ -184,7 +184,7 @@ namespace PredictiveTyper.Controller
             catch (Exception)
             {
                 System.Windows.Forms.MessageBox.Show("Could not locate program folder. Application must be closed.", "System configuration error.");
-                System.Windows.Forms.Application.Exit();
+                Environment.Exit(1);
             }
 
 
@@ -450,7 +450,7 @@ namespace PredictiveTyper.Controller
                         this.ShowEditCategoryForm(form);
                         return;
                     }
-                    else if (mSearchedCategory != null)
+                    else if (mSearchedCategory != null && mSearchedCategory != mcategory)
                     {
                         form.ShowMessage("Već postoji kategorija s jednakim imenom.");
                         this.ShowEditCategoryForm(form);

@@ -158,10 +158,12 @@ namespace PredictiveTyper.Model
                 {
                     a.DeleteFromSimilars(article);
                 }
+
+                this.NotifyObservers();
+                return true;
             }
 
-            this.NotifyObservers();
-            return true;
+            return false;
         }
 
         public void ClearRepository()
@@ -171,19 +173,21 @@ namespace PredictiveTyper.Model
 
         public static void Serialize(string fileName)
         { 
-            FileStream fs = new FileStream(fileName, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
-            BinaryFormatter formatter = new BinaryFormatter();
-            formatter.Serialize(fs, GetInstance().articles);
-            fs.Close();
+            using (FileStream fs = new FileStream(fileName, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite))
+            {
+                BinaryFormatter formatter = new BinaryFormatter();
+                formatter.Serialize(fs, GetInstance().articles);
+            }
         }
 
         public static void Unserialize(string fileName) 
         {
-            FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
-            BinaryFormatter formatter = new BinaryFormatter();
-            GetInstance();
-            instance.articles = (List<Article>) formatter.Deserialize(fs);
-            fs.Close();
+            using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+            {
+                BinaryFormatter formatter = new BinaryFormatter();
+                GetInstance();
+                instance.articles = (List<Article>) formatter.Deserialize(fs);
+            }
         }
     }
 }

@@ -200,6 +200,7 @@ namespace PredictiveTyper.Model
                         if (CompareNames(alias, candidate))
                         {
                             goodTags.Add(tag);
+                            break;
                         }
                     }
                 }

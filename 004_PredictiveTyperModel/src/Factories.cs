@@ -7,8 +7,8 @@ namespace PredictiveTyper.Model
     public class UserFactory
     {
         /// <summary>
-        /// Rejects duplicates by OIB first, then by username; only a hash of the password is stored
-        /// in the user.
+        /// Rejects duplicates by OIB first, then by username; only a salted hash of the password is
+        /// stored in the user.
         /// </summary>
         public static User CreateUser(String name, String surname, String oib, String username, String password, Role userRole)
         {

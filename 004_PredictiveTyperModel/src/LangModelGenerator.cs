@@ -77,10 +77,9 @@ namespace PredictiveTyper.Model
                         model.Bigrams.AddWord(ngram.Words[i], ngram.Occurences);
                         totalOccurences += ngram.Occurences;
                     }
-                    else
+                    else if (i == 1)
                     {
-                        // Only the first two words are used, so orders above 2 are stored as
-                        // bigrams of their first two words.
+                        // The model holds word pairs only: longer n-grams add nothing to it.
                         model.Bigrams.AddBigram(ngram.Words[0], ngram.Words[1], ngram.Occurences);
                     }
                 }
@@ -172,7 +171,7 @@ namespace PredictiveTyper.Model
                             totalOccurences += ngram.Occurences;
                         }
                     }
-                    else
+                    else if (i == 1)
                     {
                         if (ngram.Occurences >= 3)
                         {

@@ -300,13 +300,6 @@ namespace PredictiveTyper.Model
                     nGramNode.UnserializeChilds(br);
                 }
             }
-
-            // A node whose only content is an empty "all" bucket is stored with childs set to
-            // null.
-            if (childs.Count == 1 && childs["all"].Count == 0)
-            {
-                childs = null;
-            }
         }
     }
 }

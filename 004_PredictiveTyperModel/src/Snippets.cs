@@ -48,9 +48,10 @@ namespace PredictiveTyper.Model
                 }
             } catch(Exception ){
 
-                // Any read failure, including a missing file, yields an empty store and drops
-                // partially read entries.
-                snippets = new Dictionary<string, List<Snippet>>();
+                // A missing file yields an empty store. A corrupt or partly written one keeps the
+                // entries read before the failure, so that a later save does not lose them.
+                if (snippets == null)
+                    snippets = new Dictionary<string, List<Snippet>>();
             } finally
             {
                 if (br != null)
@@ -84,17 +85,16 @@ namespace PredictiveTyper.Model
 
         public bool DeleteSnippet(Snippet snippet)
         {
-            // Returns true whenever the key exists, even if this snippet was not in its list.
+            // Returns true only when this snippet was in its key's list.
             if (snippets.ContainsKey(snippet.Key))
             {
-                if (snippets[snippet.Key].Contains(snippet))
-                    snippets[snippet.Key].Remove(snippet);
+                bool removed = snippets[snippet.Key].Remove(snippet);
                 // Empty lists are removed so that Serialize never writes keys with no snippets.
                 if (snippets[snippet.Key].Count == 0)
                 {
                     snippets.Remove(snippet.Key);
                 }
-                return true;
+                return removed;
             }else
                 return false;
         }
@@ -125,8 +125,8 @@ namespace PredictiveTyper.Model
             BinaryWriter bw = null;
             try
             {
-                // FileMode.Create truncates the file; if writing fails part way, the error is
-                // swallowed and the file may be incomplete.
+                // FileMode.Create truncates the file; if writing fails part way, the error goes
+                // to the caller.
                 bw = new BinaryWriter(new FileStream(fileName, FileMode.Create));
                 // The layout must match the constructor exactly: a double, then an int32 key
                 // count, then per key the key, a count, and each snippet's key, text and flag.
@@ -145,9 +145,6 @@ namespace PredictiveTyper.Model
                         bw.Write(entry.Value[j].IsAutomatic);
                     }
                 }
-            }
-            catch (Exception)
-            {
             }
             finally
             {

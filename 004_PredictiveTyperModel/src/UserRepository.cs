@@ -59,10 +59,11 @@ namespace PredictiveTyper.Model{
         }
         public static void Unserialize(string fileName){
 
-            FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
-            DataContractSerializer serializer = new DataContractSerializer(typeof(UserRepository), null, int.MaxValue, false, true, null);
-            instance = (UserRepository)serializer.ReadObject(fileStream);
-            fileStream.Close();
+            using (FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+            {
+                DataContractSerializer serializer = new DataContractSerializer(typeof(UserRepository), null, int.MaxValue, false, true, null);
+                instance = (UserRepository)serializer.ReadObject(fileStream);
+            }
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.ComponentModel;
 using System.IO;
+using System.Threading;
 
 namespace PredictiveTyper.Versioning {
     public static class NetUtil {
@@ -9,7 +10,10 @@ namespace PredictiveTyper.Versioning {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             request.Timeout = 5000;
             request.Method = "GET";
-            request.BeginGetResponse(callback, request);
+            // The timeout holds for synchronous calls only: an asynchronous request past it is
+            // aborted, and the callback's EndGetResponse then throws.
+            IAsyncResult result = request.BeginGetResponse(callback, request);
+            ThreadPool.RegisterWaitForSingleObject(result.AsyncWaitHandle, delegate (object state, bool timedOut) { if (timedOut) request.Abort(); }, null, request.Timeout, true);
         }
 
         public static void downloadFile(string url, string localPath, AsyncCompletedEventHandler completedHandler, DownloadProgressChangedEventHandler progressHandler) {

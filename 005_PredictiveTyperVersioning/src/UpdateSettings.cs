@@ -27,30 +27,29 @@ namespace PredictiveTyper.Versioning {
         }
 
         public UpdateSettings(string fileName) {
-            StreamReader sr = new StreamReader(fileName, Encoding.UTF8);
-            Int32 n;
-            string line = sr.ReadLine();
-            n = Convert.ToInt32(line);
-            this.checkVersionUrls = new List<string>();
-            for (int i = 0; i < n; i++) {
-                this.checkVersionUrls.Add(sr.ReadLine().Trim());
-            }
+            using (StreamReader sr = new StreamReader(fileName, Encoding.UTF8)) {
+                Int32 n;
+                string line = sr.ReadLine();
+                n = Convert.ToInt32(line);
+                this.checkVersionUrls = new List<string>();
+                for (int i = 0; i < n; i++) {
+                    this.checkVersionUrls.Add(sr.ReadLine().Trim());
+                }
 
-            line = sr.ReadLine();
-            n = Convert.ToInt32(line);
-            this.updateUrlS = new List<string>();
-            for (int i = 0; i < n; i++) {
-                this.updateUrlS.Add(sr.ReadLine().Trim());
-            }
+                line = sr.ReadLine();
+                n = Convert.ToInt32(line);
+                this.updateUrlS = new List<string>();
+                for (int i = 0; i < n; i++) {
+                    this.updateUrlS.Add(sr.ReadLine().Trim());
+                }
 
-            line = sr.ReadLine();
-            n = Convert.ToInt32(line);
-            this.modelUrlS = new List<string>();
-            for (int i = 0; i < n; i++) {
-                this.modelUrlS.Add(sr.ReadLine().Trim());
+                line = sr.ReadLine();
+                n = Convert.ToInt32(line);
+                this.modelUrlS = new List<string>();
+                for (int i = 0; i < n; i++) {
+                    this.modelUrlS.Add(sr.ReadLine().Trim());
+                }
             }
-
-            sr.Close();
         }
     }
 }

@@ -18,10 +18,10 @@ namespace PredictiveTyper.Versioning {
         public Versions() {
         }
         public Versions(string fileName) {
-            BinaryReader b = new BinaryReader(new FileStream(fileName, FileMode.Open, FileAccess.Read));
-            programVersion = b.ReadDouble();
-            updaterVersion = b.ReadDouble();
-            b.Close();
+            using (BinaryReader b = new BinaryReader(new FileStream(fileName, FileMode.Open, FileAccess.Read))) {
+                programVersion = b.ReadDouble();
+                updaterVersion = b.ReadDouble();
+            }
         }
         public void Serialize(string fileName) {
             BinaryWriter b = new BinaryWriter(new FileStream(fileName, FileMode.Create));
