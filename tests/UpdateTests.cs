@@ -74,6 +74,7 @@ namespace PredictiveTyper.Tests
             using (Server server = new Server())
             {
                 ArticleEditor editor = new ArticleEditor();
+                MainController.GetInstance();
                 string programFolder = MainController.programFolder;
                 MainController.programFolder = server.ProgramFolder();
                 ApplicationSettings.GetInstance(Path.Combine(ModelTests.TempFolder(), "none.settings"));
