@@ -10,7 +10,7 @@ namespace PredictiveTyper.Model
         #region Singleton
         public ArticleTagger()
         {
-            TK = new Tokenizer();
+            tokenizer = new Tokenizer();
         }
 
         private static ArticleTagger instance;
@@ -25,7 +25,7 @@ namespace PredictiveTyper.Model
         #endregion
 
         #region Attributes
-        private Tokenizer TK;
+        private Tokenizer tokenizer;
         #endregion
 
         #region Public methods
@@ -95,7 +95,7 @@ namespace PredictiveTyper.Model
         public List<ArticleTag> TagText(string text)
         {
             List<ArticleTag> returnList = new List<ArticleTag>();
-            List<Token> tokens = TK.TokenizeText(text);
+            List<Token> tokens = tokenizer.TokenizeText(text);
             for (int i = 0; i < tokens.Count; i++)
             {
                 for (int forward = Math.Min(5, tokens.Count - i); forward > 0; forward--)
@@ -173,7 +173,7 @@ namespace PredictiveTyper.Model
             {
                 return tags[0];
             }
-            tags = ArticleTagRepository.GetInstance().GeTagsByPrefix(TK.Get3Prefix(arg));
+            tags = ArticleTagRepository.GetInstance().GeTagsByPrefix(tokenizer.Get3Prefix(arg));
             List<ArticleTag> goodTags = new List<ArticleTag>();
             if (tags.Count != 0)
             {
@@ -189,7 +189,7 @@ namespace PredictiveTyper.Model
             {
                 return goodTags[0];
             }
-            tags = ArticleTagRepository.GetInstance().GeTagsByAliasPrefix(TK.Get3Prefix(arg));
+            tags = ArticleTagRepository.GetInstance().GeTagsByAliasPrefix(tokenizer.Get3Prefix(arg));
             goodTags = new List<ArticleTag>();
             if (tags.Count != 0)
             {

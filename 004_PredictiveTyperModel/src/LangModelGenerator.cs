@@ -190,8 +190,8 @@ namespace PredictiveTyper.Model
         /// </summary>
         private void AddNGrams(List<Dictionary<string, NGram>> ngrams, int modelOrder, string sentence)
         {
-            bool isEmpty;
-            var words = tokenizer.FilterWords(tokenizer.TokenizeText(sentence), out isEmpty);
+            bool hasWords;
+            var words = tokenizer.FilterWords(tokenizer.TokenizeText(sentence), out hasWords);
 
             for (int i = 1; i <= modelOrder; i++)
             {
@@ -254,8 +254,8 @@ namespace PredictiveTyper.Model
                 foreach (var sentence in sentences)
                 {
                     var words = tokenizer.TokenizeText(sentence);
-                    bool isEmpty;
-                    words = tokenizer.FilterWords(words, out isEmpty);
+                    bool hasWords;
+                    words = tokenizer.FilterWords(words, out hasWords);
 
                     for (int i = 0; i <= words.Count - n; i++)
                     {

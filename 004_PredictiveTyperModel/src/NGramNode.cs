@@ -61,10 +61,10 @@ namespace PredictiveTyper.Model
         private void AddChildHierarchy(string text, float probability)
         {
             string key = GetKey(text);
-            string crest = "";
+            string rest = "";
             if (key.Length < text.Length)
             {
-                crest = text.Substring(key.Length);
+                rest = text.Substring(key.Length);
             }
 
             if (!childs.ContainsKey(key))
@@ -72,8 +72,8 @@ namespace PredictiveTyper.Model
                 childs.Add(key, new Dictionary<string, NGramNode>());
             }
 
-            if(!childs[key].ContainsKey(crest)){
-                childs[key].Add(crest, new NGramNode(probability));
+            if(!childs[key].ContainsKey(rest)){
+                childs[key].Add(rest, new NGramNode(probability));
             }
         }
 
@@ -121,10 +121,10 @@ namespace PredictiveTyper.Model
                 foreach (KeyValuePair<string, NGramNode> pair2 in pair.Value)
                 {
                     string key = GetKey(pair2.Key);
-                    string crest = "";
+                    string rest = "";
                     if (key.Length < pair2.Key.Length)
                     {
-                        crest = pair2.Key.Substring(key.Length);
+                        rest = pair2.Key.Substring(key.Length);
                     }
 
                     if (!childs.ContainsKey(key))
@@ -132,7 +132,7 @@ namespace PredictiveTyper.Model
                         childs.Add(key, new Dictionary<string, NGramNode>());
                     }
 
-                    childs[key].Add(crest, pair2.Value);
+                    childs[key].Add(rest, pair2.Value);
                 }
             }
 
@@ -152,12 +152,12 @@ namespace PredictiveTyper.Model
             else
             {
                 string key = GetKey(text);
-                string crest = "";
+                string rest = "";
                 if (key.Length < text.Length)
                 {
-                    crest = text.Substring(key.Length);
+                    rest = text.Substring(key.Length);
                 }
-                if (childs.ContainsKey(key) && childs[key].ContainsKey(crest))
+                if (childs.ContainsKey(key) && childs[key].ContainsKey(rest))
                 {
                     return true;
                 }
@@ -180,15 +180,15 @@ namespace PredictiveTyper.Model
             else
             {
                 string key = GetKey(text);
-                string crest = "";
+                string rest = "";
                 if (key.Length < text.Length)
                 {
-                    crest = text.Substring(key.Length);
+                    rest = text.Substring(key.Length);
                 }
 
-                if (childs.ContainsKey(key) && childs[key].ContainsKey(crest))
+                if (childs.ContainsKey(key) && childs[key].ContainsKey(rest))
                 {
-                    return childs[key][crest];
+                    return childs[key][rest];
                 }
             }
 
@@ -215,10 +215,10 @@ namespace PredictiveTyper.Model
             else
             {
                 string key = GetKey(text);
-                string crest = "";
+                string rest = "";
                 if (key.Length < text.Length)
                 {
-                    crest = text.Substring(key.Length);
+                    rest = text.Substring(key.Length);
                 }
 
                 // A prefix of two or more characters picks exactly one bucket, then filters on the
@@ -228,7 +228,7 @@ namespace PredictiveTyper.Model
                     {
                         foreach (KeyValuePair<string, NGramNode> pair in childs[key])
                         {
-                            if (pair.Key.StartsWith(crest, StringComparison.InvariantCulture))
+                            if (pair.Key.StartsWith(rest, StringComparison.InvariantCulture))
                             {
                                 resp.Add(key + pair.Key, pair.Value);
                             }

@@ -28,13 +28,10 @@ namespace PredictiveTyper.Model
         /// </summary>
         public static string SentenceBegin = "<s>";
 
-        /// <summary>
-        /// The second argument is the token's type, not a flag; it is stored as given.
-        /// </summary>
-        public Token(string text, Type isWord)
+        public Token(string text, Type type)
         {
             this.value = text;
-            this.tokenType = isWord;
+            this.tokenType = type;
         }
         public Token(Token token)
         {
