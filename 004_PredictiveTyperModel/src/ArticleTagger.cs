@@ -229,7 +229,7 @@ namespace PredictiveTyper.Model
             }
             for (int i = 0; i < transition.Length; i++)
             {
-                if (org.Length > transition[i][0].Length + 1 && org.EndsWith(transition[i][0]) && "" + org.Substring(0, org.Length - transition[i][0].Length) + transition[i][1] == occurence)
+                if (org.Length > transition[i][0].Length + 1 && org.EndsWith(transition[i][0]) && org.Substring(0, org.Length - transition[i][0].Length) + transition[i][1] == occurence)
                 {
                     return true;
                 }

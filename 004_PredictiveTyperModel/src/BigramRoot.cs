@@ -144,11 +144,7 @@ namespace PredictiveTyper.Model
         /// </summary>
         public Dictionary<String,int> GetBigramsByPrefix(BigramNode parent, String text)
         {
-            Dictionary<String, int> sugestions = new Dictionary<string, int>();
-            
-            
-            sugestions = parent.GetChildsByPrefix(text);
-            return sugestions;
+            return parent.GetChildsByPrefix(text);
         }
 
         public Dictionary<String,int> GetWordsByPrefix(String text)

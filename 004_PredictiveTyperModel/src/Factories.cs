@@ -16,8 +16,7 @@ namespace PredictiveTyper.Model
                 throw new Exception("User with the same OIB already exists!");
             if(UserRepository.GetInstance().GetUserByUsername(username) != null )
                 throw new Exception("User with the same username already exists!");
-            User u1 = new User(name, surname, oib, username, CryptoMethods.GetSHAHash(password), userRole);
-            return u1;
+            return new User(name, surname, oib, username, CryptoMethods.GetSHAHash(password), userRole);
         }
     }
     public class CategoryFactory
@@ -32,8 +31,7 @@ namespace PredictiveTyper.Model
         }
         public static MainCategory CreateMainCategory(String name, String modelName)
         {
-            MainCategory mainCategory = new MainCategory(name, Guid.NewGuid().ToString(), modelName);
-            return mainCategory;
+            return new MainCategory(name, Guid.NewGuid().ToString(), modelName);
         }
     }
 }

@@ -54,8 +54,8 @@ namespace PredictiveTyper.Model
             }
             // The sentence-start marker is dropped after taking the top ten, so the list can end
             // up with nine words.
-            if (mostRecentWords.ContainsKey("<s>"))
-                mostRecentWords.Remove("<s>");
+            if (mostRecentWords.ContainsKey(Token.SentenceBegin))
+                mostRecentWords.Remove(Token.SentenceBegin);
         }
 
         /// <summary>
@@ -178,7 +178,7 @@ namespace PredictiveTyper.Model
                 previousWords.Insert(0, tokenizedText[i]);
             }
 
-            //PretraÅ¾ivanje stabla
+            //Pretraživanje stabla
             Dictionary<string, int> mostProbableWords = null;
             Dictionary<string, int> userMostProbableWords = null;
             if (previousWords.Count == 1)
@@ -219,8 +219,8 @@ namespace PredictiveTyper.Model
 
             }
             // The sentence-start marker is never offered as a suggestion.
-            if (mostProbableWords != null && mostProbableWords.ContainsKey("<s>"))
-                mostProbableWords.Remove("<s>");
+            if (mostProbableWords != null && mostProbableWords.ContainsKey(Token.SentenceBegin))
+                mostProbableWords.Remove(Token.SentenceBegin);
             // Fallback when the pair lookup found nothing or fewer than count words.
             if (mostProbableWords == null || mostProbableWords.Count < count)
             {

@@ -50,7 +50,7 @@ namespace PredictiveTyper.Model
             }
             // Example: 6 known of 10 words gives 0.6, so the text is added; 4 of 10 gives 0.4 and
             // it is skipped.
-            double processed = (double)knownCount / (double)wordCount;
+            double processed = (double)knownCount / wordCount;
             if (processed < 0.5)
             {
                 return;
@@ -301,7 +301,7 @@ namespace PredictiveTyper.Model
             {
                 // Unigram log-probability relative to the total of all unigram counts; e.g. 5 of
                 // 100 gives ln 0.05.
-                unigram.Probability = (float)Math.Log((double)unigram.Occurences / (double)sum);
+                unigram.Probability = (float)Math.Log((double)unigram.Occurences / sum);
             }
 
             for (int i = 1; i < modelOrder; i++)
@@ -310,7 +310,7 @@ namespace PredictiveTyper.Model
                 {
                     // Conditional log-probability of an n-gram given its prefix; throws if the
                     // prefix key is absent from the shorter-order dictionary.
-                    unigram.Probability = (float)Math.Log((double)unigram.Occurences / (double)ngrams[i - 1][unigram.ParentKey].Occurences);
+                    unigram.Probability = (float)Math.Log((double)unigram.Occurences / ngrams[i - 1][unigram.ParentKey].Occurences);
                 }
             }
 
