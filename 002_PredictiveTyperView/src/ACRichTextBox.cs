@@ -34,11 +34,11 @@ namespace PredictiveTyper.View
         const int EM_FORMATRANGE = WM_USER + 57;
 
         const int SB_VERT = 1;
-        const int EM_SETSCROLLPOS = (0x400 + 222);
-        const int EM_GETSCROLLPOS = (0x400 + 221);
-        const int EM_SETEVENTMASK = (0x400 + 69);
-        const int EM_GETPARAFORMAT = (0x400 + 61);
-        const int EM_SETPARAFORMAT = (0x400 + 71);
+        const int EM_SETSCROLLPOS = WM_USER + 222;
+        const int EM_GETSCROLLPOS = WM_USER + 221;
+        const int EM_SETEVENTMASK = WM_USER + 69;
+        const int EM_GETPARAFORMAT = WM_USER + 61;
+        const int EM_SETPARAFORMAT = WM_USER + 71;
         const int EM_SETTYPOGRAPHYOPTIONS = WM_USER + 202;
 
         const int WM_SETREDRAW = 11;
@@ -557,11 +557,11 @@ namespace PredictiveTyper.View
             acBox.Items.Clear();
 
 
-            // The sentence-start marker "<s>" is not a word to offer, so it is removed before the
+            // The sentence-start marker is not a word to offer, so it is removed before the
             // list is filled.
-            if (sugesstions.Contains("<s>"))
+            if (sugesstions.Contains(Token.SentenceBegin))
             {
-                sugesstions.Remove("<s>");
+                sugesstions.Remove(Token.SentenceBegin);
             }
 
             int max = 0;
@@ -1088,12 +1088,12 @@ namespace PredictiveTyper.View
                 if (width > 1024)
                 {
                     width = 1024;
-                    height = (int)(height * ((double)width / (double)image.Width));
+                    height = (int)(height * ((double)width / image.Width));
                 }
 
                 if (height > 1024)
                 {
-                    width = (int)(width * (1024d / (double)height));
+                    width = (int)(width * (1024d / height));
                     height = 1024;
                 }
 
@@ -1116,13 +1116,13 @@ namespace PredictiveTyper.View
                 if (displayWidth > this.Width)
                 {
                     displayWidth = this.Width;
-                    displayHeight = (int)(image.Height * ((double)displayWidth / (double)image.Width));
+                    displayHeight = (int)(image.Height * ((double)displayWidth / image.Width));
                 }
 
                 // \picwgoal and \pichgoal are in twips: pixels / dpi * 1440. At 96 dpi, 480 px is
                 // 7200 twips (5 inches).
-                goalWidth = (int)Math.Floor((double)displayWidth / (double)dpiX * 1440d);
-                goalHeight = (int)Math.Floor((double)displayHeight / (double)dpiY * 1440d);
+                goalWidth = (int)Math.Floor((double)displayWidth / dpiX * 1440d);
+                goalHeight = (int)Math.Floor((double)displayHeight / dpiY * 1440d);
 
                 // \picw and \pich are in hundredths of a millimetre: pixels / dpi * 2540. At 96
                 // dpi, 960 px is 25400.
@@ -1882,10 +1882,6 @@ namespace PredictiveTyper.View
         public void ColorSelection(Color newColor)
         {
             editingColor = newColor;
-            int currStart = SelectionStart;
-            int currLength = SelectionLength;
-            Color color = SelectionColor;
-
             ColorIt();
 
 
@@ -1907,9 +1903,6 @@ namespace PredictiveTyper.View
         public void ColorSelectionBack(Color newColor)
         {
             editingColor = newColor;
-            int currStart = SelectionStart;
-            int currLength = SelectionLength;
-            Color color = SelectionBackColor;
             ColorBackIt();
 
         }
@@ -2164,8 +2157,8 @@ namespace PredictiveTyper.View
         void CreateSnippet(object sender, EventArgs e)
         {
             ToolStripMenuItem clicked = (ToolStripMenuItem)sender;
-            string toAllow = (string)clicked.Tag;
-            MainController.GetInstance().CreateSnippet(toAllow);
+            string snippetText = (string)clicked.Tag;
+            MainController.GetInstance().CreateSnippet(snippetText);
         }
 
         void CopyClick(object sender, EventArgs e)

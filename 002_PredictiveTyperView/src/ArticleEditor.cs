@@ -478,10 +478,9 @@ namespace PredictiveTyper.View
         /// </summary>
         public void LoadResources()
         {
-            MainController controler = MainController.GetInstance();
             MainController.GetInstance().SetMainForm(this);
 
-            ApplicationSettings settings = ApplicationSettings.GetInstance(MainController.userDataFolder + "appSettings.settings");
+            ApplicationSettings.GetInstance(MainController.userDataFolder + "appSettings.settings");
 
             loadingDescriptor = new ApplicationConfiguration.ModelDescriptor(ApplicationSettings.GetInstance().CurrentLanguggeName, ApplicationSettings.GetInstance().CurrentLangugeFile, 1.0);
             bwLoadModel.RunWorkerAsync();
@@ -911,9 +910,7 @@ namespace PredictiveTyper.View
 
             scrollablePanel.SuspendLayout();
 
-            float newValue = (float)((double)newZoom / 100.0);
-
-            zoomFactor = newValue;
+            zoomFactor = (float)(newZoom / 100.0);
 
             UpdateEditingPapper();
             updatePapperSize();
