@@ -85,7 +85,7 @@ namespace PredictiveTyper.Tests
                     Application.DoEvents();
                 }
                 // Closing to update: an updater that does not start leaves the update pending.
-                MainController.GetInstance().SeSplashForm(new SplashForm());
+                MainController.GetInstance().SetSplashForm(new SplashForm());
                 EditorTests.Set(editor, "startUpdateProcedure", true);
                 EditorTests.Call(editor, "ArticleEditor_FormClosing", editor, new FormClosingEventArgs(CloseReason.UserClosing, false));
                 MainController.programFolder = programFolder;

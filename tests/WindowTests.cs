@@ -152,7 +152,7 @@ namespace PredictiveTyper.Tests
 
             // A language load that fails keeps the language in use.
             EditorTests.Set(editor, "loadingDescriptor", new ApplicationConfiguration.ModelDescriptor("Hrvatski", "hrvatski", 1.0));
-            MainController.GetInstance().SeSplashForm(new SplashForm());
+            MainController.GetInstance().SetSplashForm(new SplashForm());
             ok.Start();
             EditorTests.Call(editor, "bwLoadModel_RunWorkerCompleted", null, new System.ComponentModel.RunWorkerCompletedEventArgs(null, new IOException("locked"), false));
             ok.Stop();

@@ -56,7 +56,7 @@ namespace PredictiveTyper.Updater {
                 }
                 string[] strings = text.Split('#');
                 double versionAvailable = Convert.ToDouble(strings[0], CultureInfo.InvariantCulture);
-                if (versionAvailable > (double)PTVersion.ProgramVersion){
+                if (versionAvailable > PTVersion.ProgramVersion){
                     newVersion = versionAvailable;
                     currentUrl = 0;
                     this.Invoke(new callVoidMethod(UpdateProgram));
@@ -104,7 +104,6 @@ namespace PredictiveTyper.Updater {
                 MessageBox.Show("Download failed. Update cannot be completed.","Update failed",MessageBoxButtons.OK);
                 canClose = true;
                 RemoveTempFiles();
-                canClose = true;
                 this.Invoke(new callVoidMethod(Close));
             }
         }

@@ -27,7 +27,7 @@ namespace PredictiveTyper.View
             }
 
             SplashForm splash = new SplashForm();
-            controller.SeSplashForm(splash);
+            controller.SetSplashForm(splash);
 
             ArticleEditor editor = new ArticleEditor();
             editor.LoadResources();

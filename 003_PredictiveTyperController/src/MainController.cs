@@ -62,7 +62,7 @@ namespace PredictiveTyper.Controller
         /// Sets splash form
         /// </summary>
 
-        public void SeSplashForm(ISplashForm form)
+        public void SetSplashForm(ISplashForm form)
         {
             this.splashForm = form;
         }
