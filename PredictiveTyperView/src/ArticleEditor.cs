@@ -2624,16 +2624,16 @@ namespace PredictiveTyper.View
                 DirectoryInfo di = new DirectoryInfo(MainController.userDataFolder);
                 List<FileInfo> files = new List<FileInfo>();
                 List<string> processIds = new List<string>();
-                string localGuid = Process.GetCurrentProcess().ProcessName;
+                string processName = Process.GetCurrentProcess().ProcessName;
 
-                if (localGuid == "")
+                if (processName == "")
                 {
                     return false;
                 }
 
                 foreach (Process process in Process.GetProcesses())
                 {
-                    if (process.ProcessName == localGuid)
+                    if (process.ProcessName == processName)
                     {
                         processIds.Add(process.Id.ToString());
                     }
